@@ -1,0 +1,51 @@
+namespace Pelrevan.CONEXLDS.AppletToolBox
+{
+	partial class Led
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				blink.Stop();
+
+				if (components != null)
+					components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            this.SuspendLayout();
+            // 
+            // Led
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "Led";
+            this.Load += new System.EventHandler(this.Led_Load);
+            this.EnabledChanged += new System.EventHandler(this.Led_EnabledChanged);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.Led_Paint);
+            this.ResumeLayout(false);
+
+		}
+
+		#endregion
+	}
+}
