@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Tests
+{
+    /// <summary>Starts the stand-ins the way the start command does.</summary>
+    static class StandIns
+    {
+        public static readonly string Dir = Path.GetDirectoryName(typeof(StandIns).Assembly.Location);
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public static Process Start(string file, string arguments)
+        {
+            Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            process.OutputDataReceived += (s, e) => { };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            EventHandler stop = (s, e) => { try { process.Kill(); } catch (Exception) { } };
+            AppDomain.CurrentDomain.DomainUnload += stop;
+            AppDomain.CurrentDomain.ProcessExit += stop;
+            return process;
+        }
+
+        /// <summary>The XPS stand-in on 127.0.0.1; returns its port once it listens.</summary>
+        public static int StartXps()
+        {
+            int port = FreePort();
+            Start("mono", "\"" + Path.Combine(Dir, "XPSController.exe") + "\" " + port);
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return port; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            throw new TimeoutException("XPS stand-in did not start");
+        }
+    }
+
+    public class XpsFixture
+    {
+        public readonly int Port = StandIns.StartXps();
+    }
+}
