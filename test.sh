@@ -5,10 +5,9 @@ set -u
 cd "$(dirname "$0")"
 bash ./build.sh || exit 1
 runner=$(ls -d "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net472 | head -1)
+export MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/native/bin/libkernel32stub.so"
 cd tests/bin/Release/net48 || exit 1
-export MONO_IOMAP=all LD_PRELOAD="$PWD/libkernel32stub.so"
-[ -f "$LD_PRELOAD" ] || unset LD_PRELOAD
-xvfb-run -a mono "$runner/xunit.console.exe" Tests.dll -noshadow -parallel none 2>&1 | tee /tmp/conexlds-tests.log
+timeout 1800 xvfb-run -a mono "$runner/xunit.console.exe" Tests.dll -noshadow -parallel none 2>&1 | tee /tmp/conexlds-tests.log
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" /tmp/conexlds-tests.log | tail -1)
 [ -n "$summary" ] || { echo "0 passed, 1 failed"; exit 1; }
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary")

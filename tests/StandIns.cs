@@ -46,6 +46,34 @@ namespace Tests
             }
             throw new TimeoutException("XPS stand-in did not start");
         }
+
+        private static int s_nextDevice = 40;
+
+        /// <summary>
+        /// Puts a program behind a pty linked at /dev/ttyUSB&lt;n&gt; with socat, as the start command
+        /// does; returns the port name once it is there.
+        /// </summary>
+        public static string StartPty(string socatAddress)
+        {
+            string port = "/dev/ttyUSB" + Interlocked.Increment(ref s_nextDevice);
+            // A link left by an earlier run would be opened before socat replaces it.
+            File.Delete(port);
+            Start("socat", "PTY,link=" + port + ",raw,echo=0 \"" + socatAddress + "\"");
+            for (int i = 0; i < 100 && !File.Exists(port); i++)
+                Thread.Sleep(50);
+            return port;
+        }
+
+        /// <summary>The CONEX-LDS device stand-in behind a pty.</summary>
+        public static string StartDevice()
+        {
+            return StartPty("EXEC:mono " + Path.Combine(Dir, "ConexLDSDevice.exe"));
+        }
+    }
+
+    public class DeviceFixture
+    {
+        public readonly string Port = StandIns.StartDevice();
     }
 
     public class XpsFixture

@@ -1467,10 +1467,8 @@ namespace CommandInterfaceConexLDS
             // one.
             string strErrors = "";
 
-            // The four characters are parsed as decimal text, not hex, so "0010" gives 10
-            // (0x000A), which sets the D2 and D4 bits. Text with non-digit characters throws
-            // FormatException, and values above 32767 throw OverflowException.
-            int errors = Convert.ToInt16(error);
+            // The four characters are hex digits, like the masks above: "0020" gives C2.
+            int errors = Convert.ToInt32(error, 16);
 
             if (errors == 0)
                 return strErrors;
@@ -1575,12 +1573,11 @@ namespace CommandInterfaceConexLDS
             {
                 if (response.Length > 0)
                 {
-                    // Same cut as in the numeric decoders: the text after the first occurrence of
-                    // the command's last letter. For "1ID" and reply "1IDABC", the result is
-                    // "ABC".
-                    int index = response.IndexOf(command[command.Length - 1]);
+                    // The text after the command code: for "1ID" and reply "1IDABC", the result
+                    // is "ABC"; for "1XX" and "1XX1.0,2.0", "1.0,2.0".
+                    int index = response.IndexOf(command);
                     if (index >= 0)
-                        response = response.Substring(index + 1, response.Length - index - 1);
+                        response = response.Substring(index + command.Length);
 
                     if (m_logData != null)
                         m_logData.Trace(m_logSource, string.Format("{0} {1} => {2} {3}", m_getResourceCmdStr, command, m_getResourceResponseStr, response));

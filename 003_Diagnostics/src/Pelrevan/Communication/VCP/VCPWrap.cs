@@ -1,4 +1,3 @@
-using Pelrevan_CMD_IF.Emulator;
 using System;
 using System.Text;
 
