@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 
-using Pelrevan.CONEXLDS.AppletFormInterface;
+using Pelrevan.XPS.AppletFormInterface;
 using System.Globalization;
 
 

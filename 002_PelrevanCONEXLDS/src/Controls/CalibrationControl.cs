@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelrevan.CONEXLDS.AppletFormInterface;
+using Pelrevan.XPS.AppletFormInterface;
 using Pelrevan.CONEXLDS.AppletToolBox;
 using Pelrevan.CONEXLDS.AppletFormHandler;
 using Pelrevan.CONEXLDS.Properties;

@@ -37,6 +37,17 @@ namespace XSD {
         }
         
         /// <remarks/>
+        public PelrevanCONEXLDSConfigurationLoggingConfiguration LoggingConfiguration {
+            get {
+                return this.loggingConfigurationField;
+            }
+            set {
+                this.loggingConfigurationField = value;
+                this.RaisePropertyChanged("LoggingConfiguration");
+            }
+        }
+        
+        /// <remarks/>
         public PelrevanCONEXLDSConfigurationInstrumentInformation InstrumentInformation {
             get {
                 return this.instrumentInformationField;
@@ -164,6 +175,32 @@ namespace XSD {
             this.logFileNameField = "Pelrevan.CONEXLDS.Log";
             this.logPathField = "\\\\Log";
             this.levelField = PelrevanCONEXLDSConfigurationLoggingConfigurationLevel.Trace;
+        }
+        
+        /// <remarks/>
+        [global::System.Xml.Serialization.XmlAttributeAttribute()]
+        [global::System.ComponentModel.DefaultValueAttribute("\\\\Log")]
+        public string LogPath {
+            get {
+                return this.logPathField;
+            }
+            set {
+                this.logPathField = value;
+                this.RaisePropertyChanged("LogPath");
+            }
+        }
+        
+        /// <remarks/>
+        [global::System.Xml.Serialization.XmlAttributeAttribute()]
+        [global::System.ComponentModel.DefaultValueAttribute(PelrevanCONEXLDSConfigurationLoggingConfigurationLevel.Trace)]
+        public PelrevanCONEXLDSConfigurationLoggingConfigurationLevel Level {
+            get {
+                return this.levelField;
+            }
+            set {
+                this.levelField = value;
+                this.RaisePropertyChanged("Level");
+            }
         }
         
         /// <remarks/>

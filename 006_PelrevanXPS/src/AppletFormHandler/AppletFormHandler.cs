@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Pelrevan.XPS.AppletFormInterface;
-using Pelrevan.XPS.AppletToolBox.Led;
+using static Pelrevan.XPS.AppletToolBox.Led;
 using System.Drawing;
 
 namespace Pelrevan.XPS.AppletFormHandler

@@ -1,6 +1,6 @@
 using Pelrevan.XPS.AppletFormHandler;
 using Diagnostics.Logging.Applet;
-using Pelrevan.XPS.AppletToolBox.Led;
+using static Pelrevan.XPS.AppletToolBox.Led;
 
 namespace Pelrevan.XPS.AppletFormInterface
 {

@@ -2,10 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using Pelrevan.CONEXLDS.AppletFormHandler;
-using Pelrevan.CONEXLDS.AppletFormInterface;
+using Pelrevan.XPS.AppletFormInterface;
 using System.Reflection;
 using CommandInterfaceConexLDS;
-using CONEXLDS.StandAlone.Properties;
+using Pelrevan.CONEXLDS.StandAlone.Properties;
 using System.Globalization;
 using Diagnostics.Logging.Applet;
 
@@ -1302,7 +1302,7 @@ namespace Pelrevan.CONEXLDS
                 m_FactoryOffsets[i] = 0.0;
             // example of "user information" STRING IS:
             // 1234567_SN00000_XP70044_YP7024;00/00/00;00/00/00;83300001.44;24580141.52;0.0000;0.0000;0.0000;0.0000;0.0000;0.0000;2000
-            m_FactoryInformation = string.Format("{12}{0};{1},{2};{3};{4};{5};{6},{7};{8};{9};{10};{11}", this.m_FactorySerialNumber, m_FactoryCalibrationyDate,
+            m_FactoryInformation = string.Format("{0};{1},{2};{3};{4};{5};{6},{7};{8};{9};{10};{11}", this.m_FactorySerialNumber, m_FactoryCalibrationyDate,
                 this.m_FactoryCalibrationNextDate,
                 this.m_FactoryCalibrationCoefficientX, this.m_FactoryCalibrationCoefficientY,
                 this.m_FactoryOffsets[0], this.m_FactoryOffsets[1], this.m_FactoryOffsets[2], this.m_FactoryOffsets[3],

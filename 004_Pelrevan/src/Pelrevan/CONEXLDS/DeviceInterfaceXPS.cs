@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Reflection;
-using Pelrevan.CONEXLDS.AppletFormInterface;
-using CONEXLDS.StandAlone.Properties;
+using Pelrevan.XPS.AppletFormInterface;
+using Pelrevan.CONEXLDS.StandAlone.Properties;
 
 
 namespace Pelrevan.CONEXLDS

@@ -14,7 +14,7 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
     /// <summary>
     /// Summary description for AppletBaseForm.
     /// </summary>
-    public class AppletBaseForm : System.Windows.Forms.Form, AppletFormInterface.IAppletBaseForm, AppletFormInterface.IStatusContainer
+    public class AppletBaseForm : System.Windows.Forms.Form, Pelrevan.XPS.AppletFormInterface.IAppletBaseForm, Pelrevan.XPS.AppletFormInterface.IStatusContainer
     {
         // -------- members -------------------
         private Diagnostics.Logging.Applet.Log m_conexLog;

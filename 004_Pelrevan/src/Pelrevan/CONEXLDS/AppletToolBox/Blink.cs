@@ -1,6 +1,6 @@
 using System.Threading;
 
-using Pelrevan.CONEXLDS.AppletFormHandler;
+using Pelrevan.XPS.AppletFormHandler;
 
 namespace Pelrevan.CONEXLDS.AppletToolBox
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Pelrevan.CONEXLDS.AppletFormHandler;
+using Pelrevan.XPS.AppletFormHandler;
 
 namespace Pelrevan.CONEXLDS.AppletToolBox
 {

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Windows.Forms.DataVisualization.Charting;
-using CONEXLDS.StandAlone.Properties;
-using Pelrevan.CONEXLDS.AppletFormInterface;
+using Pelrevan.CONEXLDS.StandAlone.Properties;
+using Pelrevan.XPS.AppletFormInterface;
 
 
 namespace Pelrevan.CONEXLDS.Controls

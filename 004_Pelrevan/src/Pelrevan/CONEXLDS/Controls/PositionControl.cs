@@ -2,8 +2,8 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 
-using Pelrevan.CONEXLDS.AppletFormInterface;
-using CONEXLDS.StandAlone.Properties;
+using Pelrevan.XPS.AppletFormInterface;
+using Pelrevan.CONEXLDS.StandAlone.Properties;
 
 namespace Pelrevan.CONEXLDS.Controls
 {

@@ -1,0 +1,30 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Pelrevan.CONEXLDS.Controls
+{
+    /// <summary>
+    /// Small window that shows the current step of the performance check.
+    /// </summary>
+    public class CalibrationInfoForm : Form
+    {
+        private readonly Label m_labelInfo = new Label();
+
+        public CalibrationInfoForm()
+        {
+            Text = "Performance check";
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            ShowInTaskbar = false;
+            TopMost = true;
+            ClientSize = new Size(320, 90);
+            m_labelInfo.Dock = DockStyle.Fill;
+            m_labelInfo.TextAlign = ContentAlignment.MiddleCenter;
+            Controls.Add(m_labelInfo);
+        }
+
+        public void UpdateInfo(string info)
+        {
+            m_labelInfo.Text = info;
+        }
+    }
+}
