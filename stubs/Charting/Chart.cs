@@ -219,6 +219,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public Chart()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DoubleBuffered = true;
         }
 
