@@ -1583,6 +1583,7 @@ namespace Pelrevan.CONEXLDS
                             RetVal = true;
                             m_controllerVersion = strStage;
                             m_formInterface.InsertTextInStatusListBox(m_controllerVersion);
+                            m_CommunicationIsStopped = false;
                             GetFactoryCalibrationInformation();
                         }
                         else
@@ -1600,8 +1601,8 @@ namespace Pelrevan.CONEXLDS
                 }
             }
 
-            // Communication is only marked as running here, after the version check. Until this
-            // point every guarded query in this class is skipped.
+            // Communication runs once the version check has passed (the factory information is
+            // read then); any failure leaves it stopped.
             m_CommunicationIsStopped = (RetVal == false);
 
             //Update new controller status

@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LaunchAppletEXE;
+using Pelrevan.CONEXLDS;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program's start: the launcher and the applet, with their files under the parent of the
+    /// folder that holds CONEXLDS.exe, as in the run layout.
+    /// </summary>
+    public class ProgramTests : IClassFixture<DeviceFixture>
+    {
+        private static readonly string ConfigFolder = Path.Combine(Path.GetDirectoryName(StandIns.Dir), "Config");
+        private static readonly string DefaultConfiguration = Path.Combine(ConfigFolder, "Pelrevan.CONEXLDS.Configuration.xml");
+        private readonly DeviceFixture m_fixture;
+
+        public ProgramTests(DeviceFixture fixture)
+        {
+            m_fixture = fixture;
+            Directory.CreateDirectory(ConfigFolder);
+            File.Copy(Path.Combine(StandIns.Dir, "../../../../004_Pelrevan/Config/Pelrevan.CONEXLDS.Configuration.xml"), DefaultConfiguration, true);
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        internal static void Call(object owner, string name, params object[] arguments)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
+        }
+
+        /// <summary>Starts the applet as the launcher does, with a fresh per-caption configuration.</summary>
+        internal static CONEXLDSApplet StartApplet(string port, string caption)
+        {
+            CONEXLDSApplet applet = new CONEXLDSApplet();
+            applet.StartApplet(new[] { "InstrumentKey", "Caption" }, new[] { port, caption });
+            return applet;
+        }
+
+        [Fact]
+        public void LauncherOpensTheAppletOnTheDiscoveredDevice()
+        {
+            File.WriteAllText(Path.Combine(ConfigFolder, "Pelrevan.CONEXLDS.Configuration.ini"),
+                "[Conex-LDS Applet]\r\nCONEXLDS_InstrumentKey=" + m_fixture.Port + "\r\nLog=0\r\n");
+            LaunchApplet launcher = new LaunchApplet();
+            Call(launcher, "buttonDiscover_Click", null, EventArgs.Empty);
+            Assert.Contains(m_fixture.Port, Field<CheckedListBox>(launcher, "DiscoveredInstrumentList").CheckedItems.Cast<object>().Select(o => o.ToString()));
+            Call(launcher, "buttonlaunch_Click", null, EventArgs.Empty);
+            CONEXLDSApplet applet = Application.OpenForms.OfType<CONEXLDSApplet>().Single();
+            DeviceInterfaceLDS device = Field<DeviceInterfaceLDS>(applet, "m_ConexDevice");
+            Assert.False(device.IsCommunicationStopped);
+            Assert.Equal(m_fixture.Port, device.InstrumentKey);
+            applet.Hide();
+            device.StopApplet();
+        }
+
+        [Fact]
+        public void AppletStartReadsTheSerialNumberAndLivePositions()
+        {
+            string caption = "Test" + Guid.NewGuid().ToString("N");
+            CONEXLDSApplet applet = StartApplet(m_fixture.Port, caption);
+            DeviceInterfaceLDS device = Field<DeviceInterfaceLDS>(applet, "m_ConexDevice");
+            Assert.Equal("LDS00001", device.FactorySerialNumber);
+            // The per-caption configuration is made from the default one and takes the serial number.
+            string configuration = Path.Combine(ConfigFolder, "Pelrevan.CONEXLDS.Configuration_" + caption + ".xml");
+            Assert.True(File.Exists(configuration));
+            XmlViewer.XmlGrid grid = Field<XmlViewer.XmlGrid>(applet, "m_xmlGridsetup");
+            Assert.Equal("LDS00001", grid.XmlGridDocument.RootNode.XmlNode["LDSInformation"].Attributes["LDSSerialNumber"].Value);
+            device.SetCurrentLaserState(1);
+            device.UpdateControllerStatus();
+            double[] positions = device.GetCurrentPositionsAndLaserPower();
+            Assert.True(positions[0] != 0 || positions[1] != 0);
+            device.SetCurrentLaserState(0);
+            device.StopApplet();
+            applet.Dispose();
+            File.Delete(configuration);
+        }
+
+        [Fact]
+        public void IniFileKeepsKeysAndReadsAMissingFileAsEmpty()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ini");
+            IniFile ini = new IniFile();
+            ini.Load(path);
+            Assert.Equal(string.Empty, ini.GetKeyValue("Section", "Key"));
+            ini.AddSection("Section").AddKey("Key").Value = "TCPIP::127.0.0.1::5001::SOCKET:XPS";
+            ini.SetKeyValue("Other", "Log", "1");
+            ini.Save(path);
+            IniFile read = new IniFile();
+            read.Load(path);
+            Assert.Equal("TCPIP::127.0.0.1::5001::SOCKET:XPS", read.GetKeyValue("Section", "Key"));
+            read.RemoveSection("Other");
+            Assert.Equal(string.Empty, read.GetKeyValue("Other", "Log"));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ConfigurationLoadsAndSavesThroughTheManager()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            ConfigurationManager manager = new ConfigurationManager();
+            manager.loadConfiguration(DefaultConfiguration);
+            Assert.Equal(XSD.PelrevanCONEXLDSConfigurationLoggingConfigurationLevel.Trace, manager.Config.LoggingConfiguration.Level);
+            Assert.Equal("\\Log", manager.Config.LoggingConfiguration.LogPath);
+            manager.Config.InstrumentInformation.PollingInterval = 350;
+            manager.Config.LDS.XDirection = XSD.Direction.negative;
+            manager.saveConfiguration(path);
+            ConfigurationManager read = new ConfigurationManager();
+            read.loadConfiguration(path);
+            Assert.Equal(350, read.Config.InstrumentInformation.PollingInterval);
+            Assert.Equal(XSD.Direction.negative, read.Config.LDS.XDirection);
+            Assert.Equal("FactoryConfiguration;urad;2000;1;1", read.Config.LDSUnitConfiguration.ConfigurationFactory);
+            File.Delete(path);
+        }
+    }
+}
