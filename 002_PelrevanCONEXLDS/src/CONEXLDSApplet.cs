@@ -1643,10 +1643,8 @@ namespace Pelrevan.CONEXLDS
                     aboutGrid.Rows.Add(Resources.CalibrationManufacturerDate, m_ConexDevice.FactoryCalibrationDate);
                     aboutGrid.Rows.Add(Resources.CalibrationCheckingDate, m_ConexDevice.FactoryCalibrationNextDate);
                     aboutGrid.Rows.Add(Resources.CalibrationSerialNumber, m_ConexDevice.FactorySerialNumber);
-                    // The X coefficient is shown under the Y label and the Y coefficient under the
-                    // X label.
-                    aboutGrid.Rows.Add(Resources.CalibrationCoefficientY, m_ConexDevice.FactoryCalibrationCoefficientX);
-                    aboutGrid.Rows.Add(Resources.CalibrationCoefficientX, m_ConexDevice.FactoryCalibrationCoefficientY);
+                    aboutGrid.Rows.Add(Resources.CalibrationCoefficientY, m_ConexDevice.FactoryCalibrationCoefficientY);
+                    aboutGrid.Rows.Add(Resources.CalibrationCoefficientX, m_ConexDevice.FactoryCalibrationCoefficientX);
                 }
 
                 if (m_nbAssemblies > 0)
@@ -2219,9 +2217,8 @@ namespace Pelrevan.CONEXLDS
         private void SetAnalogOutputGains()
         {
             double dGainX = Convert.ToDouble(paramGainX.Text, CultureInfo.CurrentCulture.NumberFormat);
-            // Both defaults come from paramGainX; each is normally replaced by its combo value
-            // below.
-            double dGainY = Convert.ToDouble(paramGainX.Text, CultureInfo.CurrentCulture.NumberFormat);
+            // Each default is normally replaced by its combo value below.
+            double dGainY = Convert.ToDouble(paramGainY.Text, CultureInfo.CurrentCulture.NumberFormat);
 
             // SelectedIndex -1, when nothing is selected, makes the indexer throw; the callers'
             // catch blocks end the operation.

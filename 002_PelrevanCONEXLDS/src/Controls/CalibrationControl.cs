@@ -236,8 +236,8 @@ namespace Pelrevan.CONEXLDS.Controls
 
             for( int i = 0; i < 4; i++ )
             {
-                m_positionX[0] = 0;
-                m_positionY[0] = 0;
+                m_positionX[i] = 0;
+                m_positionY[i] = 0;
             }
         }
 

@@ -27,7 +27,7 @@ namespace Pelrevan.CONEXLDS
         /// </summary>
         public const int NB_VALUES = 3;
         public const int NB_LDS_CONFIG = 3;
-        public const int NB_LDS_USER_CONFIG = 10;
+        public const int NB_LDS_USER_CONFIG = 13;
         /// <summary>
         /// This bound is used to clamp position readings.
         /// </summary>
