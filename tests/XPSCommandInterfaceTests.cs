@@ -21,7 +21,7 @@ namespace Tests
         public void CallsReturnTheControllersValues()
         {
             XPS xps = new XPS();
-            Assert.Equal(0, xps.OpenInstrument("127.0.0.1", m_fixture.Port, XPS.TIMEOUT));
+            Assert.Equal(0, xps.OpenInstrument("127.0.0.1", m_fixture.Port, 5000));
             Assert.True(xps.IsDeviceConnected());
             string version, error;
             int id;
@@ -37,7 +37,7 @@ namespace Tests
         public void ControllerErrorCodeGivesFailureWithTheCode()
         {
             XPS xps = new XPS();
-            xps.OpenInstrument("127.0.0.1", m_fixture.Port, XPS.TIMEOUT);
+            xps.OpenInstrument("127.0.0.1", m_fixture.Port, 5000);
             string error;
             Assert.Equal(XPS.FAILURE, xps.EventExtendedRemove(987654, out error));
             Assert.Equal("-83", error);
@@ -51,7 +51,7 @@ namespace Tests
             string version, error;
             Assert.Equal(XPS.FAILURE, xps.FirmwareVersionGet(out version, out error));
             Assert.Equal(Texts.GetString("Error_001"), error);
-            Assert.NotEqual(0, xps.OpenInstrument("127.0.0.1", StandIns.FreePort(), XPS.TIMEOUT));
+            Assert.NotEqual(0, xps.OpenInstrument("127.0.0.1", StandIns.FreePort(), 5000));
         }
 
         [Fact]
@@ -66,7 +66,7 @@ namespace Tests
                 client.GetStream().Write(new byte[] { (byte)'0', (byte)',' }, 0, 2);
             }) { IsBackground = true }.Start();
             XPS xps = new XPS();
-            xps.OpenInstrument("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, XPS.TIMEOUT);
+            xps.OpenInstrument("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, 5000);
             xps.SetTimeout(500, 500);
             int status;
             string error;

@@ -48,9 +48,7 @@ namespace Pelrevan.Communication.TCPIP
                 }
                 catch (Exception ex)
                 {
-                    m_lastError = (ex.InnerException ?? ex).Message;
-                    DeviceClose();
-                    return (int)ErrorCode.ERROR_EXCEPTION_RECEIVED;
+                    return Fail(ex);
                 }
             }
         }
@@ -114,12 +112,17 @@ namespace Pelrevan.Communication.TCPIP
                 }
                 catch (Exception ex)
                 {
-                    m_lastError = (ex.InnerException ?? ex).Message;
                     // A partial reply would be taken as the next query's answer: drop the link.
-                    DeviceClose();
-                    return (int)ErrorCode.ERROR_EXCEPTION_RECEIVED;
+                    return Fail(ex);
                 }
             }
+        }
+
+        private int Fail(Exception ex)
+        {
+            m_lastError = (ex.InnerException ?? ex).Message;
+            DeviceClose();
+            return (int)ErrorCode.ERROR_EXCEPTION_RECEIVED;
         }
 
         public string GetLastError()
