@@ -16,7 +16,7 @@ namespace Tests
         public AppletJobsTests(DeviceFixture fixture)
         {
             m_fixture = fixture;
-            new ProgramTests(fixture);
+            ProgramTests.CopyDefaultConfiguration();
         }
 
         [Fact]

@@ -22,6 +22,12 @@ namespace Tests
         public ProgramTests(DeviceFixture fixture)
         {
             m_fixture = fixture;
+            CopyDefaultConfiguration();
+        }
+
+        /// <summary>Puts the shipped default configuration where the applet looks for it.</summary>
+        internal static void CopyDefaultConfiguration()
+        {
             Directory.CreateDirectory(ConfigFolder);
             File.Copy(Path.Combine(StandIns.Dir, "../../../../004_Pelrevan/Config/Pelrevan.CONEXLDS.Configuration.xml"), DefaultConfiguration, true);
         }

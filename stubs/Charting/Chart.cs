@@ -188,11 +188,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public TextOrientation TextOrientation { get; set; }
     }
 
-    public class Legend
-    {
-        public string Name { get; set; }
-    }
-
     public class CursorEventArgs : EventArgs
     {
         public ChartArea ChartArea { get; set; }
@@ -207,14 +202,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public NamedCollection<ChartArea> ChartAreas { get; } = new NamedCollection<ChartArea>();
         public NamedCollection<Series> Series { get; } = new NamedCollection<Series>();
         public NamedCollection<Title> Titles { get; } = new NamedCollection<Title>();
-        public NamedCollection<Legend> Legends { get; } = new NamedCollection<Legend>();
         public ChartColorPalette Palette { get; set; }
         public Color[] PaletteCustomColors { get; set; }
         public GradientStyle BackGradientStyle { get; set; }
-        public Color BackSecondaryColor { get; set; }
         public Color BorderlineColor { get; set; }
-        public ChartDashStyle BorderlineDashStyle { get; set; }
-        public event EventHandler<CursorEventArgs> AxisViewChanged;
         public event EventHandler<CursorEventArgs> SelectionRangeChanged;
 
         public Chart()
