@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,11 +44,48 @@ namespace Tests
         }
 
         /// <summary>Starts the applet as the launcher does, with a fresh per-caption configuration.</summary>
-        internal static CONEXLDSApplet StartApplet(string port, string caption)
+        internal static CONEXLDSApplet StartApplet(string port, string caption, string xpsKey = null)
         {
             CONEXLDSApplet applet = new CONEXLDSApplet();
-            applet.StartApplet(new[] { "InstrumentKey", "Caption" }, new[] { port, caption });
+            if (xpsKey == null)
+                applet.StartApplet(new[] { "InstrumentKey", "Caption" }, new[] { port, caption });
+            else
+                applet.StartApplet(new[] { "InstrumentKey", "XPS_InstrumentKey", "Caption" }, new[] { port, xpsKey, caption });
             return applet;
+        }
+
+        /// <summary>Runs the message loop, as the program's would, until the condition holds or 20 s pass.</summary>
+        internal static bool Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return until();
+        }
+
+        /// <summary>
+        /// Runs the action and answers each message box it shows as a user would; returns their
+        /// texts.
+        /// </summary>
+        internal static List<string> Answer(DialogResult answer, Action action)
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box) as string);
+                    box.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return texts;
         }
 
         [Fact]
@@ -58,8 +96,9 @@ namespace Tests
             LaunchApplet launcher = new LaunchApplet();
             Call(launcher, "buttonDiscover_Click", null, EventArgs.Empty);
             Assert.Contains(m_fixture.Port, Field<CheckedListBox>(launcher, "DiscoveredInstrumentList").CheckedItems.Cast<object>().Select(o => o.ToString()));
+            List<CONEXLDSApplet> before = Application.OpenForms.OfType<CONEXLDSApplet>().ToList();
             Call(launcher, "buttonlaunch_Click", null, EventArgs.Empty);
-            CONEXLDSApplet applet = Application.OpenForms.OfType<CONEXLDSApplet>().Single();
+            CONEXLDSApplet applet = Application.OpenForms.OfType<CONEXLDSApplet>().Single(a => !before.Contains(a));
             DeviceInterfaceLDS device = Field<DeviceInterfaceLDS>(applet, "m_ConexDevice");
             Assert.False(device.IsCommunicationStopped);
             Assert.Equal(m_fixture.Port, device.InstrumentKey);

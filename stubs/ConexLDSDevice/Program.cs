@@ -27,7 +27,7 @@ namespace ConexLDSDevice
             string line;
             while ((line = Console.ReadLine()) != null)
             {
-                string reply = Answer(line.Trim().ToUpperInvariant());
+                string reply = Answer(line.Trim());
                 if (reply != null)
                 {
                     Console.Out.Write(reply + "\r\n");
@@ -39,12 +39,12 @@ namespace ConexLDSDevice
         // The reply to one command, or null for a write-only command.
         static string Answer(string command)
         {
-            Match m = Regex.Match(command, @"^(\d+)(RS##|[A-Z]{2})(.*)$");
+            // Command codes are case-insensitive; arguments (a unit name) keep their case.
+            Match m = Regex.Match(command, @"^(\d+)(RS##|[A-Za-z]{2})(.*)$");
             if (!m.Success) return null;
-            string address = m.Groups[1].Value, code = m.Groups[2].Value, argument = m.Groups[3].Value;
+            string address = m.Groups[1].Value, code = m.Groups[2].Value.ToUpperInvariant(), argument = m.Groups[3].Value;
             string echo = address + code;
             bool laserOn = Stored["LB"] == "1" && Stored["PW"] != "1";
-            Stored["TE"] = "@";
             switch (code)
             {
                 case "GP":
@@ -56,7 +56,10 @@ namespace ConexLDSDevice
                     string state = Stored["PW"] == "1" ? "14" : laserOn ? "28" : "32";
                     return echo + (laserOn ? "0000" : "0200") + state;
                 case "TE":
-                    return echo + Stored["TE"];
+                    // The last error is kept until TE reads it.
+                    string error = Stored["TE"];
+                    Stored["TE"] = "@";
+                    return echo + error;
                 case "TB":
                     return echo + argument + " " + (argument == "@" || argument == "" ? "No error" : "Error " + argument);
                 case "VE":
