@@ -11,7 +11,7 @@ namespace Pelrevan.XPS.AppletToolBox
     /// Two-axis applet form: adds Main X, Main Y, Tracking and Diagnostics tabs to the base form
     /// and keeps the About tab after them.
     /// </summary>
-    public class AppletTwoAxesForm : AppletBaseForm
+    public class AppletTwoAxesForm : Pelrevan.CONEXLDS.AppletToolBox.AppletBaseForm
     {
         /// <summary>
         /// Axis indices; they match the keys of MemorizePosition.Positions and the slots of the

@@ -303,7 +303,7 @@ namespace Pelrevan.XPS.AppletToolBox
 
             //initialize Step
             m_GRID_STEP[0] = m_LENGTH[0] / NB_DIV;
-            m_GRID_STEP[0] = m_LENGTH[1] / NB_DIV;
+            m_GRID_STEP[1] = m_LENGTH[1] / NB_DIV;
 
             // Initialize center point
             m_CENTERPoint.X = m_MIN[X] + (int)(m_LENGTH[X] / 2);
@@ -831,8 +831,8 @@ namespace Pelrevan.XPS.AppletToolBox
         private void UpdatePanelLimits()
         {
             int[] old = new int[MAX_AXES];
-            old[Y] = m_positionRect.X;
-            old[X] = m_positionRect.Y;
+            old[X] = m_positionRect.X;
+            old[Y] = m_positionRect.Y;
             // The dot grows with each zoom step: 5 px at level 1, 10 px at level 2, and so on.
             m_positionRect.Height = CURSOR_HEIGHT * m_zoomPosition;
             m_positionRect.Width = CURSOR_WIDTH * m_zoomPosition;
@@ -1041,11 +1041,11 @@ namespace Pelrevan.XPS.AppletToolBox
 
         public void StopJoystickMode()
         {
-            // joystick movement stops, set current speed to 0
-            m_Device[X].StopMotion();
-
+            // joystick movement stops on each axis, set current speed to 0
             for (int i = 0; i < MAX_AXES; i++)
             {
+                if (m_Device[i] != null)
+                    m_Device[i].StopMotion();
                 m_currentJogValue[i] = 0;
             }
 
@@ -1259,8 +1259,10 @@ namespace Pelrevan.XPS.AppletToolBox
         {            
             try
             {
+                drawGrid(e);
                 drawRepere(e);
 				drawJoystickZones( e);
+                drawCurrentPosition(e);
                 
 				// draw line between cursor and center point
 				drawJoystick(e);

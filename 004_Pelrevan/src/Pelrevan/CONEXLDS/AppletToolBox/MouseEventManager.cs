@@ -1,4 +1,5 @@
 using System;
+using Pelrevan.XPS.AppletToolBox;
 using System.Diagnostics;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using Pelrevan.XPS.AppletToolBox;
 
 namespace Pelrevan.CONEXLDS.AppletToolBox
 {

@@ -8,6 +8,7 @@ using System.Threading;
 using Pelrevan.XPS.AppletToolBox;
 using Pelrevan.XPS.AppletToolBox.Controls;
 using System.ComponentModel;
+using ThreadInfo = Pelrevan.CONEXLDS.AppletToolBox.ThreadInfo;
 #endregion
 
 namespace Pelrevan.XPS.CommonApplet.AppletToolBox.Controls
