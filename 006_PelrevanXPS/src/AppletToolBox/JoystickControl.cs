@@ -865,11 +865,11 @@ namespace Pelrevan.XPS.AppletToolBox
 
                     switch (i)
                     {
-                        case 0:
-                            m_positionRect.Y = old[i];
-                            break;
-                        case 1:
+                        case X:
                             m_positionRect.X = old[i];
+                            break;
+                        case Y:
+                            m_positionRect.Y = old[i];
                             break;
                     }                  
                 }
