@@ -1,4 +1,3 @@
-using System;
 using Pelrevan.CONEXLDS.AppletToolBox;
 
 namespace Pelrevan.XPS.AppletToolBox
