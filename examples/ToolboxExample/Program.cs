@@ -207,8 +207,9 @@ class ToolboxForm : AppletTwoAxesForm
     {
         m_x.Report();
         m_y.Report();
-        m_slideX.Value = m_x.Position;
-        m_slideY.Value = m_y.Position;
+        // The slides take values within their range only.
+        m_slideX.Value = Math.Max(-100, Math.Min(100, m_x.Position));
+        m_slideY.Value = Math.Max(-100, Math.Min(100, m_y.Position));
         m_barX.SetValueInLinarScale((int)m_x.Position);
         labelStatusBar.Text = string.Format("X = {0:F4}  Y = {1:F4}", m_x.Position, m_y.Position);
     }
