@@ -54,7 +54,6 @@ namespace Tests
 
         private T Field<T>(string name) { return ProgramTests.Field<T>(m_applet, name); }
         private void Call(string name, params object[] arguments) { ProgramTests.Call(m_applet, name, arguments); }
-        private void Click(object owner, string handler) { ProgramTests.Call(owner, handler, null, EventArgs.Empty); }
 
         /// <summary>A text of the applet's resources, as the user sees it.</summary>
         private static string Text(string name)
@@ -72,14 +71,14 @@ namespace Tests
         public void HeaderLaserOnAsksTheWarningThenShowsTheLightLevel()
         {
             Start();
-            List<string> asked = ProgramTests.Answer(DialogResult.Yes, () => Click(m_applet, "buttonLaser_Click"));
+            List<string> asked = ProgramTests.Answer(DialogResult.Yes, () => ProgramTests.Click(m_applet, "buttonLaser_Click"));
             Assert.Equal(new[] { Text("WarningLaserClass2") }, asked);
             Assert.Equal(1, m_device.CurrentLaserState);
             TextBox level = Field<TextBox>("textBoxLightLevel");
             Assert.True(ProgramTests.Pump(() => level.Text != string.Empty && double.Parse(level.Text, CultureInfo.CurrentCulture) > 50), level.Text);
             Assert.Equal(Text("LabelButtonLaserOFF"), Field<Button>("buttonLaser").Text);
             // Off needs no confirmation.
-            Assert.Empty(ProgramTests.Answer(DialogResult.No, () => Click(m_applet, "buttonLaser_Click")));
+            Assert.Empty(ProgramTests.Answer(DialogResult.No, () => ProgramTests.Click(m_applet, "buttonLaser_Click")));
             Assert.Equal(0, m_device.CurrentLaserState);
         }
 
@@ -105,7 +104,7 @@ namespace Tests
 
             views.SelectedTab = ProgramTests.Field<TabPage>(main, "tabPageBigFont");
             UserControl positions = ProgramTests.Field<UserControl>(main, "m_positionControl");
-            Click(positions, "buttonLocalZero_Click");
+            ProgramTests.Click(positions, "buttonLocalZero_Click");
             Assert.Equal(0.0.ToString("F4"), ProgramTests.Field<TextBox>(positions, "m_textBoxPositionX").Text);
         }
 
@@ -121,7 +120,7 @@ namespace Tests
             ProgramTests.Field<TextBox>(acquisition, "m_textBoxPeriod").Text = "100";
             Button run = ProgramTests.Field<Button>(acquisition, "buttonRun");
             string idle = run.Text;
-            Click(acquisition, "buttonRun_Click");
+            ProgramTests.Click(acquisition, "buttonRun_Click");
             Assert.NotEqual(idle, run.Text);
             Assert.True(ProgramTests.Pump(() => run.Text == idle));
             string file = TempFile();
@@ -144,7 +143,7 @@ namespace Tests
             ProgramTests.Field<TextBox>(acquisition, "textBoxPeriod").Text = "10";
             Button run = ProgramTests.Field<Button>(acquisition, "buttonRunXPS");
             Label message = ProgramTests.Field<Label>(acquisition, "labelXPSMessage");
-            Click(acquisition, "buttonRunXPS_Click");
+            ProgramTests.Click(acquisition, "buttonRunXPS_Click");
             Assert.True(ProgramTests.Pump(() => message.Text.Contains(Text("AcquisitionXpsDone")) && run.Text == "Run"), message.Text);
         }
 
@@ -161,20 +160,20 @@ namespace Tests
             Assert.Equal("Mine;mdeg;100;0.05729600;0.50000000", m_device.GetUserLDSConfigurationFromIndex(3));
             Assert.Contains("Mine", Field<ComboBox>("comboBoxConfigName").Items.Cast<object>().Select(o => o.ToString()));
             // The grid's document holds it; Configuration Save (or closing) writes the file.
-            Click(m_applet, "buttonSetupSave_Click");
+            ProgramTests.Click(m_applet, "buttonSetupSave_Click");
             Assert.Contains("Configuration1=\"Mine;mdeg;100;0.05729600;0.50000000\"", File.ReadAllText(m_applet.GetConfigurationXMLPath()));
             Assert.Equal("mdeg", m_device.GetUnit());
             Assert.Equal(m_device.FactoryCalibrationCoefficientY * 0.5, m_device.GetCalibrationCoefficients()[1], 1);
 
             Field<TextBox>("paramUserLowPassFilterFreq").Text = "50";
-            Click(m_applet, "buttonSetFilterVolatile_Click");
+            ProgramTests.Click(m_applet, "buttonSetFilterVolatile_Click");
             Assert.Equal(50, m_device.GetLowPassFilterFrequency());
             Field<ComboBox>("comboBoxGainX").SelectedItem = "5";
             Field<ComboBox>("comboBoxGainY").SelectedItem = "2";
-            Click(m_applet, "buttonSetAnalogOutputsVolatile_Click");
+            ProgramTests.Click(m_applet, "buttonSetAnalogOutputsVolatile_Click");
             Assert.Equal(new double[] { 5, 2 }, m_device.GetGainsForAnalogImage());
 
-            ProgramTests.Answer(DialogResult.Yes, () => Click(m_applet, "buttonConfigRemoveAll_Click"));
+            ProgramTests.Answer(DialogResult.Yes, () => ProgramTests.Click(m_applet, "buttonConfigRemoveAll_Click"));
             Assert.Equal(string.Empty, m_device.GetUserLDSConfigurationFromIndex(3));
         }
 
@@ -186,11 +185,11 @@ namespace Tests
             m_device.SetCurrentLaserState(1);
             m_device.UpdateControllerStatus();
             UserControl calibration = Field<UserControl>("m_calibrationControl");
-            Click(calibration, "buttonCalibrationStart_Click");
-            Click(calibration, "buttonNext_Click");
+            ProgramTests.Click(calibration, "buttonCalibrationStart_Click");
+            ProgramTests.Click(calibration, "buttonNext_Click");
             Assert.True(ProgramTests.Field<Form>(calibration, "dlgCalibrationInfo").Visible);
             for (int i = 1; i <= 4; i++)
-                Click(calibration, "buttonGetPositions" + i + "_Click");
+                ProgramTests.Click(calibration, "buttonGetPositions" + i + "_Click");
             // The stand-in's spot does not follow a kit: the four positions nearly agree, far from
             // the reference angle.
             Assert.NotEqual(string.Empty, ProgramTests.Field<TextBox>(calibration, "ErrorX").Text);
@@ -245,7 +244,7 @@ namespace Tests
             Select("tabPageDiagnostics");
             // OH is a command code the library knows and the stand-in does not: no reply comes.
             Field<TextBox>("textBoxCommand").Text = "1OH?";
-            Click(m_applet, "buttonSend_Click");
+            ProgramTests.Click(m_applet, "buttonSend_Click");
             Assert.Contains(Text("Error_InCommandExecution"), Field<Label>("labelStatusBar").Text);
             Assert.Contains("CONEX-LDS>>1OH?", Field<RichTextBox>("richTextBoxResponse").Text);
             Assert.Equal("CONEX-LDS:1OH?", Field<ListBox>("listBoxCommandHistory").Items.Cast<object>().Last().ToString());
@@ -260,7 +259,7 @@ namespace Tests
             root["InstrumentInformation"].Attributes["PollingInterval"].Value = "350";
             root["LDS"].Attributes["XAxisName"].Value = "Tilt";
             root["LDS"].Attributes["YDirection"].Value = "negative";
-            Click(m_applet, "buttonSetupSave_Click");
+            ProgramTests.Click(m_applet, "buttonSetupSave_Click");
             Assert.Equal(350, m_device.ConfigPollingInterval);
             Assert.Equal("Tilt", m_device.AxisNameX);
             Assert.True(m_device.NegativeDirectionY);

@@ -43,6 +43,12 @@ namespace Tests
             owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
         }
 
+        /// <summary>Runs a control's click handler as a click on it does.</summary>
+        internal static void Click(object owner, string handler)
+        {
+            Call(owner, handler, null, EventArgs.Empty);
+        }
+
         /// <summary>Starts the applet as the launcher does, with a fresh per-caption configuration.</summary>
         internal static CONEXLDSApplet StartApplet(string port, string caption, string xpsKey = null)
         {

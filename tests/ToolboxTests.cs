@@ -59,11 +59,6 @@ namespace Tests
             return ProgramTests.Field<T>(owner, name);
         }
 
-        private static void Click(object owner, string handler)
-        {
-            ProgramTests.Call(owner, handler, null, EventArgs.Empty);
-        }
-
         private static JoystickControl Joystick(RecordingAxis x, RecordingAxis y)
         {
             JoystickControl joystick = new JoystickControl();
@@ -128,8 +123,8 @@ namespace Tests
             IncrementalMotionGroupControl group = new IncrementalMotionGroupControl { Device = axis };
             IncrementalMotionControl step = Field<IncrementalMotionControl>(group, "incrementalMotionControl1");
             Field<TextBox>(step, "textBoxIMotion1").Text = "2.5";
-            Click(step, "buttonIncrement1_Click");
-            Click(step, "buttonDecrement1_Click");
+            ProgramTests.Click(step, "buttonIncrement1_Click");
+            ProgramTests.Click(step, "buttonDecrement1_Click");
             Assert.Equal(new[] { "rel 2.5", "rel -2.5" }, axis.Snapshot());
         }
 
@@ -143,7 +138,7 @@ namespace Tests
             Field<TextBox>(Field<TargetMotionControl>(cycle, "targetMotionControl1"), "textBoxTarget").Text = "1";
             Field<TextBox>(Field<TargetMotionControl>(cycle, "targetMotionControl2"), "textBoxTarget").Text = "-1";
             Assert.True(Field<Button>(cycle, "buttonCyclic").Enabled);
-            Click(cycle, "buttonCyclic_Click");
+            ProgramTests.Click(cycle, "buttonCyclic_Click");
             Assert.True(ProgramTests.Pump(() => axis.Snapshot().Length == 5 && !Field<bool>(cycle, "m_startCycle")));
             Assert.Equal(new[] { "abs 1", "abs -1", "abs 1", "abs -1", "abs 1" }, axis.Snapshot());
             Assert.Equal("2/2", Field<TextBox>(cycle, "textBoxCurrentLoop").Text);

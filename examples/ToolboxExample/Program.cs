@@ -55,11 +55,13 @@ class XpsPositioner : IJoystickDeviceInterface, ICyclicMotionDeviceInterface, IA
         }
     }
 
-    /// <summary>Reads the position and hands it to the controls that listen.</summary>
-    public void Report()
+    /// <summary>Reads the position, hands it to the controls that listen and returns it.</summary>
+    public double Report()
     {
+        double position = Position;
         if (PositionChanged != null)
-            PositionChanged(m_axis, Position, "F4");
+            PositionChanged(m_axis, position, "F4");
+        return position;
     }
 
     public void MoveAbsolute(double targetPosition)
@@ -205,13 +207,14 @@ class ToolboxForm : AppletTwoAxesForm
 
     private void ShowPositions()
     {
-        m_x.Report();
-        m_y.Report();
+        // One query an axis a tick.
+        double x = m_x.Report();
+        double y = m_y.Report();
         // The slides take values within their range only.
-        m_slideX.Value = Math.Max(-100, Math.Min(100, m_x.Position));
-        m_slideY.Value = Math.Max(-100, Math.Min(100, m_y.Position));
-        m_barX.SetValueInLinarScale((int)m_x.Position);
-        labelStatusBar.Text = string.Format("X = {0:F4}  Y = {1:F4}", m_x.Position, m_y.Position);
+        m_slideX.Value = Math.Max(-100, Math.Min(100, x));
+        m_slideY.Value = Math.Max(-100, Math.Min(100, y));
+        m_barX.SetValueInLinarScale((int)x);
+        labelStatusBar.Text = string.Format("X = {0:F4}  Y = {1:F4}", x, y);
     }
 }
 
