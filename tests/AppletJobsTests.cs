@@ -187,13 +187,21 @@ namespace Tests
             UserControl calibration = Field<UserControl>("m_calibrationControl");
             ProgramTests.Click(calibration, "buttonCalibrationStart_Click");
             ProgramTests.Click(calibration, "buttonNext_Click");
-            Assert.True(ProgramTests.Field<Form>(calibration, "dlgCalibrationInfo").Visible);
+            Form info = ProgramTests.Field<Form>(calibration, "dlgCalibrationInfo");
+            Assert.True(info.Visible);
+            // Closed by the user, the step window is only hidden.
+            info.Close();
+            Assert.False(info.IsDisposed);
             for (int i = 1; i <= 4; i++)
                 ProgramTests.Click(calibration, "buttonGetPositions" + i + "_Click");
             // The stand-in's spot does not follow a kit: the four positions nearly agree, far from
             // the reference angle.
             Assert.NotEqual(string.Empty, ProgramTests.Field<TextBox>(calibration, "ErrorX").Text);
             Assert.Equal(Text("CalibrationError"), ProgramTests.Field<Label>(calibration, "labelResultMessage").Text);
+            // The next check shows the same window again.
+            ProgramTests.Click(calibration, "buttonCalibrationStart_Click");
+            ProgramTests.Click(calibration, "buttonNext_Click");
+            Assert.True(info.Visible);
         }
 
         [Fact]
@@ -248,6 +256,8 @@ namespace Tests
             Assert.Contains(Text("Error_InCommandExecution"), Field<Label>("labelStatusBar").Text);
             Assert.Contains("CONEX-LDS>>1OH?", Field<RichTextBox>("richTextBoxResponse").Text);
             Assert.Equal("CONEX-LDS:1OH?", Field<ListBox>("listBoxCommandHistory").Items.Cast<object>().Last().ToString());
+            // The device's error for it reaches the status list.
+            Assert.Contains(Field<ListBox>("listBoxStatus").Items.Cast<object>(), o => o.ToString().EndsWith("1OH?: Error code = A"));
         }
 
         [Fact]

@@ -72,15 +72,19 @@ namespace Tests
         {
             string error;
             double gain;
-            ConexLDS other = Open(StandIns.StartPty("EXEC:sed -u s/^[0-9A-Z?]*/1ZZ9/"));
+            string otherPort = StandIns.StartPty("EXEC:sed -u s/^[0-9A-Z?]*/1ZZ9/");
+            ConexLDS other = Open(otherPort);
             Assert.Equal(ConexLDS.FAILURE, other.GX_Get(1, out gain, out error));
             Assert.Equal(Texts.GetString("Error_006"), error);
             other.CloseInstrument();
+            StandIns.StopPty(otherPort);
 
-            ConexLDS silent = Open(StandIns.StartPty("EXEC:sleep 600"));
+            string silentPort = StandIns.StartPty("EXEC:sleep 600");
+            ConexLDS silent = Open(silentPort);
             Assert.Equal(ConexLDS.FAILURE, silent.GX_Get(1, out gain, out error));
             Assert.NotEmpty(error);
             silent.CloseInstrument();
+            StandIns.StopPty(silentPort);
         }
 
         [Fact]

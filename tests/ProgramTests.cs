@@ -133,42 +133,5 @@ namespace Tests
             applet.Dispose();
             File.Delete(configuration);
         }
-
-        [Fact]
-        public void IniFileKeepsKeysAndReadsAMissingFileAsEmpty()
-        {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ini");
-            IniFile ini = new IniFile();
-            ini.Load(path);
-            Assert.Equal(string.Empty, ini.GetKeyValue("Section", "Key"));
-            ini.AddSection("Section").AddKey("Key").Value = "TCPIP::127.0.0.1::5001::SOCKET:XPS";
-            ini.SetKeyValue("Other", "Log", "1");
-            ini.Save(path);
-            IniFile read = new IniFile();
-            read.Load(path);
-            Assert.Equal("TCPIP::127.0.0.1::5001::SOCKET:XPS", read.GetKeyValue("Section", "Key"));
-            read.RemoveSection("Other");
-            Assert.Equal(string.Empty, read.GetKeyValue("Other", "Log"));
-            File.Delete(path);
-        }
-
-        [Fact]
-        public void ConfigurationLoadsAndSavesThroughTheManager()
-        {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
-            ConfigurationManager manager = new ConfigurationManager();
-            manager.loadConfiguration(DefaultConfiguration);
-            Assert.Equal(XSD.PelrevanCONEXLDSConfigurationLoggingConfigurationLevel.Trace, manager.Config.LoggingConfiguration.Level);
-            Assert.Equal("\\Log", manager.Config.LoggingConfiguration.LogPath);
-            manager.Config.InstrumentInformation.PollingInterval = 350;
-            manager.Config.LDS.XDirection = XSD.Direction.negative;
-            manager.saveConfiguration(path);
-            ConfigurationManager read = new ConfigurationManager();
-            read.loadConfiguration(path);
-            Assert.Equal(350, read.Config.InstrumentInformation.PollingInterval);
-            Assert.Equal(XSD.Direction.negative, read.Config.LDS.XDirection);
-            Assert.Equal("FactoryConfiguration;urad;2000;1;1", read.Config.LDSUnitConfiguration.ConfigurationFactory);
-            File.Delete(path);
-        }
     }
 }

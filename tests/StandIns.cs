@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -48,6 +49,7 @@ namespace Tests
         }
 
         private static int s_nextDevice = 40;
+        private static readonly Dictionary<string, Process> s_ptys = new Dictionary<string, Process>();
 
         /// <summary>
         /// Puts a program behind a pty linked at /dev/ttyUSB&lt;n&gt; with socat, as the start command
@@ -58,10 +60,17 @@ namespace Tests
             string port = "/dev/ttyUSB" + Interlocked.Increment(ref s_nextDevice);
             // A link left by an earlier run would be opened before socat replaces it.
             File.Delete(port);
-            Start("socat", "PTY,link=" + port + ",raw,echo=0 \"" + socatAddress + "\"");
+            s_ptys[port] = Start("socat", "PTY,link=" + port + ",raw,echo=0 \"" + socatAddress + "\"");
             for (int i = 0; i < 100 && !File.Exists(port); i++)
                 Thread.Sleep(50);
             return port;
+        }
+
+        /// <summary>Stops the program behind the pty and removes its link.</summary>
+        public static void StopPty(string port)
+        {
+            try { s_ptys[port].Kill(); } catch (Exception) { }
+            File.Delete(port);
         }
 
         /// <summary>The CONEX-LDS device stand-in behind a pty.</summary>
@@ -71,9 +80,14 @@ namespace Tests
         }
     }
 
-    public class DeviceFixture
+    public class DeviceFixture : IDisposable
     {
         public readonly string Port = StandIns.StartDevice();
+
+        public void Dispose()
+        {
+            StandIns.StopPty(Port);
+        }
     }
 
     public class XpsFixture

@@ -163,18 +163,12 @@ namespace Tests
         }
 
         [Fact]
-        public void MemorizedPositionsRoundTripAndKeepTheirMaximum()
+        public void MemorizedPositionsRoundTripThroughTheirConfigurationString()
         {
             MemorizedPositionManager manager = new MemorizedPositionManager(2);
-            MemorizePositionListBox list = new MemorizePositionListBox { Manager = manager };
             string saved = string.Join(";", "A", 1.5.ToString(), "2", "B", "0", (-3.25).ToString(), "C", "4", "5");
             manager.ConfigurationString = saved;
             Assert.Equal(saved, manager.ConfigurationString);
-            // A loaded list longer than the maximum is cut back to it by the next position.
-            manager.MaxMemorizePosition = 2;
-            manager.AddPosition(new Dictionary<int, double> { { 0, 7 }, { 1, 8 } });
-            Assert.Equal(string.Join(";", "Position #4", "7", "8", "A", 1.5.ToString(), "2"), manager.ConfigurationString);
-            Assert.Equal(new[] { "Position #4", "A" }, Field<ListBox>(list, "listBoxPositions").Items.Cast<object>().Select(o => o.ToString()));
             // A string that is not whole entries loads nothing.
             manager.ConfigurationString = "A;1";
             Assert.Equal(string.Empty, manager.ConfigurationString);

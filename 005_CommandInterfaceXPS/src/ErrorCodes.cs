@@ -1,7 +1,5 @@
 namespace CommandInterfaceXPS
 {
-    // Status codes of the command interface: 0 success, -1 communication failure,
-    // -2 link not available (the values DeviceQuery returns).
     public enum ErrorCodeEnum { SUCCESS = 0, FAILURE = -1 }
 
     public enum Errors { SUCCESS = 0, FAILURE = -1 }

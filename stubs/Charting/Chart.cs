@@ -14,14 +14,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public enum BreakLineStyle { None, Straight, Wave, Ragged }
     public enum ChartColorPalette { None, Bright }
     public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
-    public enum DateTimeIntervalType { Auto, Number, Years, Months, Weeks, Days, Hours, Minutes, Seconds, Milliseconds, NotSet }
+    public enum DateTimeIntervalType { Auto, Number, Seconds }
     public enum Docking { Top, Right, Bottom, Left }
     public enum GradientStyle { None, LeftRight, TopBottom, Center, DiagonalLeft, DiagonalRight, HorizontalCenter, VerticalCenter }
-    public enum MarkerStyle { None, Square, Circle, Diamond, Triangle, Cross, Star4, Star5, Star6, Star10 }
+    public enum MarkerStyle { Circle }
     public enum SeriesChartType { Point, FastPoint, Line, FastLine }
     public enum TextOrientation { Auto, Horizontal, Rotated90, Rotated270, Stacked }
     public enum TickMarkStyle { None, OutsideArea, InsideArea, AcrossAxis }
-    public enum ChartValueType { Auto, Double, Single, Int32, Int64, UInt32, UInt64, String, DateTime, Date, Time, DateTimeOffset }
+    public enum ChartValueType { Double }
     public enum ScrollBarButtonStyles { None = 0, SmallScroll = 1, ResetZoom = 2, All = 3 }
 
     public class NamedCollection<T> : Collection<T>
@@ -75,7 +75,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public bool IsZoomed { get; set; }
         public bool Zoomable { get; set; }
         public double MinSize { get; set; }
-        public void ZoomReset() { IsZoomed = false; }
         public void ZoomReset(int numberOfViews) { IsZoomed = false; }
     }
 
@@ -142,7 +141,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ElementPosition InnerPlotPosition { get; } = new ElementPosition();
         public Axis AxisX { get; } = new Axis();
         public Axis AxisY { get; } = new Axis();
-        public Axis AxisX2 { get; } = new Axis();
         public Axis AxisY2 { get; } = new Axis();
     }
 
@@ -190,11 +188,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class CursorEventArgs : EventArgs
     {
-        public ChartArea ChartArea { get; set; }
-        public Axis Axis { get; set; }
-        public double NewSelectionStart { get; set; }
-        public double NewSelectionEnd { get; set; }
-        public double NewPosition { get; set; }
     }
 
     public class Chart : Control, System.ComponentModel.ISupportInitialize

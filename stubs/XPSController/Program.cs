@@ -2,7 +2,8 @@
 // A TCP server on 127.0.0.1 (port from the command line) that answers the XPS text protocol:
 // a request "Name(arg,...)" gets "0,<one value per output placeholder>,EndOfAPI". It keeps the
 // little state the applet and the toolbox example need: the gathering sample count that grows
-// after a start, event ids, and each positioner's position for moves and jogs.
+// after a start, event ids, and each positioner's position for moves and jogs in its two groups,
+// Group1 and Group2.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +22,7 @@ namespace XPSController
         static readonly Dictionary<string, double> Positions = new Dictionary<string, double>();
         static readonly Dictionary<string, double> JogVelocity = new Dictionary<string, double>();
         static readonly HashSet<int> Events = new HashSet<int>();
+        static readonly HashSet<string> Groups = new HashSet<string> { "Group1", "Group2" };
         static int s_nextEvent = 1;
         static int s_pendingPoints = 1000;
         static int s_gatheringPoints;
@@ -91,6 +93,8 @@ namespace XPSController
             lock (Sync)
             {
                 UpdateJogs();
+                // -19: the group does not exist.
+                if (name.StartsWith("Group") && (inputs.Length == 0 || !Groups.Contains(inputs[0]))) return "-19";
                 switch (name)
                 {
                     case "FirmwareVersionGet": return "0,XPS stand-in firmware 1.0";
@@ -123,17 +127,13 @@ namespace XPSController
                         }
                         return "0";
                     case "GroupJogParametersSet":
-                        // Velocities come first, then accelerations, one each per positioner.
-                        int half = (inputs.Length - 1) / 2;
-                        for (int i = 1; i <= half; i++) JogVelocity[inputs[0] + "#" + i] = Parse(inputs[i]);
+                        // A velocity and an acceleration per positioner, positioner by positioner.
+                        for (int i = 1; 2 * i - 1 < inputs.Length; i++) JogVelocity[inputs[0] + "#" + i] = Parse(inputs[2 * i - 1]);
                         return "0";
                     case "GroupMoveAbort":
-                    case "GroupJogModeDisable":
                         foreach (string key in JogVelocity.Keys.Where(k => k.StartsWith(inputs[0] + "#")).ToList()) JogVelocity[key] = 0;
                         return "0";
                     case "GroupPositionCurrentGet":
-                    case "GroupPositionSetpointGet":
-                    case "GroupPositionTargetGet":
                         return "0" + string.Concat(outputs.Select((o, i) => "," + Position(inputs[0] + "#" + (i + 1)).ToString(CultureInfo.InvariantCulture)));
                 }
                 // Any other call: one plain value per output placeholder.

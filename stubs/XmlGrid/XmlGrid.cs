@@ -1,5 +1,6 @@
 // Stand-in for the XmlViewer.XmlGrid control (outside code, not served here): it loads the XML
-// file it is given, shows each element's attributes in a grid with editable values, exposes the
+// file it is given, shows each element's attributes in a grid with editable values (their current
+// values each time it is shown), exposes the
 // document's root as XmlGridDocument.RootNode.XmlNode, and BtnSave_Click() writes the document
 // back to its file.
 using System.Windows.Forms;
@@ -47,6 +48,15 @@ namespace XmlViewer
         }
 
         public XmlGridDocument XmlGridDocument { get; private set; }
+
+        protected override void OnVisibleChanged(System.EventArgs e)
+        {
+            // Each time the grid is shown, it shows what the program has written into the document since.
+            if (Visible)
+                foreach (DataGridViewRow row in m_grid.Rows)
+                    row.Cells[2].Value = ((XmlAttribute)row.Tag).Value;
+            base.OnVisibleChanged(e);
+        }
 
         public void BtnSave_Click()
         {

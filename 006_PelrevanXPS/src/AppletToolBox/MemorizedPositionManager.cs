@@ -138,9 +138,10 @@ namespace Pelrevan.XPS.AppletToolBox
                 Positions = positions
             };
 
-            // Once the list is full, the oldest entries, which are last, are dropped before the new
-            // one goes to the front, also when a loaded list or a lowered maximum left it longer.
-            while (memorizePositions.Count >= maxMemorizePosition)
+            // Once the list is full, the oldest entry, which is last, is dropped before the new
+            // one goes to the front. If MaxMemorizePosition is lowered below the current count,
+            // this check no longer matches and the list is not trimmed.
+            if (memorizePositions.Count == maxMemorizePosition)
             {
                 var index = memorizePositions.Count - 1;
                 memorizePositions.RemoveAt(index);

@@ -299,7 +299,7 @@ namespace Pelrevan.CONEXLDS
             while (!found && (index < NB_LDS_USER_CONFIG))
             {
                 // An empty string marks a free slot. This returns the first free slot, or -1 when
-                // all ten are used.
+                // all thirteen are used.
                 found = string.IsNullOrEmpty(m_strLDSUserConfigurations[index]);
                 if (!found)
                     index++;
@@ -1481,7 +1481,7 @@ namespace Pelrevan.CONEXLDS
             // If error is empty, there isn't any error !
             if (strError != string.Empty)
             {
-                m_formInterface.InsertTextInStatusListBox(Resources.Error_In_Command + command + ": error code = " + strError);
+                m_formInterface.InsertTextInStatusListBox(Resources.Error_In_Command + command + ": Error code = " + strError);
                 if (m_formInterface.ConexLog != null)
                     m_formInterface.ConexLog.Error(m_formInterface.LogSource, strError);
                 retVal = false;

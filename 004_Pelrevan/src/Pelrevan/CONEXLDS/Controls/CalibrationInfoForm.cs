@@ -26,5 +26,18 @@ namespace Pelrevan.CONEXLDS.Controls
         {
             m_labelInfo.Text = info;
         }
+
+        /// <summary>
+        /// A close by the user only hides the window: the performance check shows it again.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            base.OnFormClosing(e);
+        }
     }
 }
