@@ -1,8 +1,7 @@
 // Stand-in for the XmlViewer.XmlGrid control (outside code, not served here): it loads the XML
 // file it is given, shows each element's attributes in a grid with editable values (their current
-// values each time it is shown), exposes the
-// document's root as XmlGridDocument.RootNode.XmlNode, and BtnSave_Click() writes the document
-// back to its file.
+// values each time it is shown), exposes the document's root as XmlGridDocument.RootNode.XmlNode,
+// and BtnSave_Click() writes the document back to its file.
 using System.Windows.Forms;
 using System.Xml;
 
