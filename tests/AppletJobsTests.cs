@@ -175,6 +175,11 @@ namespace Tests
 
             ProgramTests.Answer(DialogResult.Yes, () => ProgramTests.Click(m_applet, "buttonConfigRemoveAll_Click"));
             Assert.Equal(string.Empty, m_device.GetUserLDSConfigurationFromIndex(3));
+
+            // A range that is no number leaves the setup buttons usable.
+            Field<TextBox>("textBoxRange").Text = "1OO";
+            ProgramTests.Answer(DialogResult.Yes, () => ProgramTests.Click(m_applet, "buttonConfigSetVolatile_Click"));
+            Assert.True(Field<Button>("buttonConfigSetVolatile").Enabled);
         }
 
         [Fact]

@@ -746,16 +746,16 @@ namespace Pelrevan.CONEXLDS
                         minPositions[1] = m_configManager.Config.Charts.Positions.YMin;
                         m_ConexDevice.UserPositionMin = minPositions;
 
-                        // maxPositions is the same array as minPositions, so the max values
-                        // overwrite the array already passed as UserPositionMin, and the swap
-                        // below also affects both properties.
-                        double[] maxPositions = minPositions;
+                        // maxPositions is a separate array from minPositions, so the max values
+                        // do not overwrite the array already passed as UserPositionMin, and the
+                        // swap below affects only the max values.
+                        double[] maxPositions = new double[2];
                         maxPositions[0] = m_configManager.Config.Charts.Positions.XMax;
                         maxPositions[1] = m_configManager.Config.Charts.Positions.YMax;
                         m_ConexDevice.UserPositionMax = maxPositions;
 
                         // With inverse orientation, X and Y max are exchanged after the
-                        // assignment, in the shared array.
+                        // assignment, in the max array.
                         if (m_ConexDevice.InverseOrientation)
                         {
                             double dTemp = maxPositions[1];
@@ -858,7 +858,7 @@ namespace Pelrevan.CONEXLDS
                     minPositions[1] = m_configManager.Config.Charts.Positions.YMin;
                     m_ConexDevice.UserPositionMin = minPositions;
                     //Charts.positions userpositionmax[x max,y max]
-                    double[] maxPositions = minPositions;
+                    double[] maxPositions = new double[2];
                     maxPositions[0] = m_configManager.Config.Charts.Positions.XMax;
                     maxPositions[1] = m_configManager.Config.Charts.Positions.YMax;
                     m_ConexDevice.UserPositionMax = maxPositions;
@@ -2426,8 +2426,10 @@ namespace Pelrevan.CONEXLDS
                     }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             { 
+                EnableButtonsSetupPage(true);
+                InsertTextInStatusListBox(ex.Message);
             }
         }
 
@@ -2458,11 +2460,12 @@ namespace Pelrevan.CONEXLDS
                     EnableButtonsSetupPage(true);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Whatever happens exit configuration
                 m_ConexDevice.ExitConfiguration();
                 EnableButtonsSetupPage(true);
+                InsertTextInStatusListBox(ex.Message);
             }
         }
 
