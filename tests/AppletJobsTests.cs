@@ -143,6 +143,12 @@ namespace Tests
             ProgramTests.Field<TextBox>(acquisition, "textBoxPeriod").Text = "10";
             Button run = ProgramTests.Field<Button>(acquisition, "buttonRunXPS");
             Label message = ProgramTests.Field<Label>(acquisition, "labelXPSMessage");
+            // A count that is no number is shown and nothing runs.
+            ProgramTests.Field<TextBox>(acquisition, "textBoxNbPoints").Text = "3O";
+            ProgramTests.Click(acquisition, "buttonRunXPS_Click");
+            Assert.True(ProgramTests.Pump(() => message.Text.Contains("format")), message.Text);
+            Assert.Equal("Run", run.Text);
+            ProgramTests.Field<TextBox>(acquisition, "textBoxNbPoints").Text = "30";
             ProgramTests.Click(acquisition, "buttonRunXPS_Click");
             Assert.True(ProgramTests.Pump(() => message.Text.Contains(Text("AcquisitionXpsDone")) && run.Text == "Run"), message.Text);
         }

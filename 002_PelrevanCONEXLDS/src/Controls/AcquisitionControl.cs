@@ -538,7 +538,7 @@ namespace Pelrevan.CONEXLDS.Controls
             memoryImage = new Bitmap(s.Width, s.Height, myGraphics);
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);
             Rectangle rr, sr;
-            rr = new Rectangle(this.Location.X, this.Location.Y, s.Width, s.Height);
+            rr = new Rectangle(0, 0, s.Width, s.Height);
             sr = this.RectangleToScreen(rr);
             // Copies pixels from the screen, so any window covering the control appears in the
             // image.
@@ -1304,10 +1304,24 @@ namespace Pelrevan.CONEXLDS.Controls
         public void StartAcquisitionXPS()
         {
             // Set parameters
+            string nbPointsText = (string)this.Invoke(new Func<string>(() => textBoxNbPoints.Text));
+            string periodText = (string)this.Invoke(new Func<string>(() => textBoxPeriod.Text));
+            int nbPoints;
+            double periodInMilliseconds;
+            try
+            {
+                nbPoints = Convert.ToInt32(nbPointsText, System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+                periodInMilliseconds = Convert.ToDouble(periodText, System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+            }
+            catch (FormatException ex)
+            {
+                this.Invoke(myDelegateRefresh, new object[] { ex.Message });
+                return;
+            }
             myThreadClassObject = new XPSAcquisition(this);
             myThreadClassObject.m_DeviceXPS = m_DeviceXPS;
-            myThreadClassObject.m_nbPoints = Convert.ToInt32(textBoxNbPoints.Text, System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
-            myThreadClassObject.m_periodInMilliseconds = Convert.ToDouble(textBoxPeriod.Text, System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+            myThreadClassObject.m_nbPoints = nbPoints;
+            myThreadClassObject.m_periodInMilliseconds = periodInMilliseconds;
             myThreadClassObject.m_selectedTriggerXPS = m_selectedTriggerXPS;
             myThreadClassObject.m_ExternalTriggerDigitalInputName = m_ExternalTriggerDigitalInputName;
             myThreadClassObject.m_AnalogInputNameX = m_AnalogInputNameX;
