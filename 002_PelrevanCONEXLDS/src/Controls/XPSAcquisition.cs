@@ -109,8 +109,8 @@ namespace Pelrevan.CONEXLDS.Controls
             // Stop all running gatherings
             errorCode = m_DeviceXPS.ResetGathering();
 
-            // If the reset fails, nothing else runs: the button keeps its STOP label and no result
-            // message is shown.
+            // If the reset fails, no gathering runs: the failure is reported and the button is set
+            // back to Run.
             if (errorCode == (int)ErrorCode.SUCCESS)
             {
                 message = Resources.XPSWaitingMessage;
@@ -143,6 +143,10 @@ namespace Pelrevan.CONEXLDS.Controls
                                 // Delete the event
                                 m_DeviceXPS.DeleteEvent(m_identifier);
                             }
+                            else
+                            {
+                                errorCode = m_identifier;
+                            }
                         }
                         break;
                     #endregion
@@ -165,6 +169,10 @@ namespace Pelrevan.CONEXLDS.Controls
 
                                 // Delete the event
                                 m_DeviceXPS.DeleteEvent(m_identifier);
+                            }
+                            else
+                            {
+                                errorCode = m_identifier;
                             }
                         }
                         break;
@@ -191,6 +199,10 @@ namespace Pelrevan.CONEXLDS.Controls
                                 // Delete the event
                                 m_DeviceXPS.DeleteEvent(m_identifier);
                             }
+                            else
+                            {
+                                errorCode = m_identifier;
+                            }
                         }
                         break;
                         #endregion
@@ -202,8 +214,7 @@ namespace Pelrevan.CONEXLDS.Controls
                 bAquisitionCompleted = true;
 
                 // errorCode holds only the last device call that ran. A failed configure or
-                // stop-and-save reports failure. If the start call returns -1, errorCode still
-                // holds the configure result, so a success message may appear.
+                // stop-and-save reports failure. A start call that returns -1 also reports failure.
                 if (errorCode == (int)ErrorCode.SUCCESS)
                 {
                     message = "\n" + Resources.AcquisitionXpsDone;
@@ -215,6 +226,12 @@ namespace Pelrevan.CONEXLDS.Controls
                 myFormControl.Invoke(myFormControl.myDelegateAdd, message);
 
                 // Button name is Run (again !)
+                myFormControl.Invoke(myFormControl.myDelegateButtonSet, "Run");
+            }
+            else
+            {
+                bAquisitionCompleted = true;
+                myFormControl.Invoke(myFormControl.myDelegateAdd, "\n" + Resources.AcquisitionXpsFailed);
                 myFormControl.Invoke(myFormControl.myDelegateButtonSet, "Run");
             }
         }
