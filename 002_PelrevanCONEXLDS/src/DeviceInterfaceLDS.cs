@@ -981,10 +981,10 @@ namespace Pelrevan.CONEXLDS
             string strMessage = string.Empty;
             string strBuffer = string.Empty;
 
-            // The offsets are formatted with the current culture, so in a comma-decimal locale the
-            // controller would receive a comma.
-            string strCmdOX = string.Format("{0}OX{1}", m_controllerAddress, OffsetX);
-            string strCmdOY = string.Format("{0}OY{1}", m_controllerAddress, OffsetY);
+            // The offsets are formatted with the invariant culture, so the controller always
+            // receives a '.' decimal separator.
+            string strCmdOX = string.Format(CultureInfo.InvariantCulture, "{0}OX{1}", m_controllerAddress, OffsetX);
+            string strCmdOY = string.Format(CultureInfo.InvariantCulture, "{0}OY{1}", m_controllerAddress, OffsetY);
 
             if (!m_CommunicationIsStopped)
             {
@@ -1007,9 +1007,9 @@ namespace Pelrevan.CONEXLDS
             string strMessage = string.Empty;
             string strBuffer = string.Empty;
 
-            // The current culture is used here as well, so a comma decimal separator would collide
+            // The invariant culture is used here as well, so the decimal separator cannot collide
             // with the ',' that separates the four fields.
-            string strCmdOF = string.Format("{0}OF{1},{2},{3},{4}", m_controllerAddress, Offset1, Offset2, Offset3, Offset4);
+            string strCmdOF = string.Format(CultureInfo.InvariantCulture, "{0}OF{1},{2},{3},{4}", m_controllerAddress, Offset1, Offset2, Offset3, Offset4);
 
 
             if (!m_CommunicationIsStopped)
@@ -1607,9 +1607,12 @@ namespace Pelrevan.CONEXLDS
 
             string strResponse = string.Empty;
             int queryResult = WriteCommand(strBuffer.ToString(), ref strResponse);
-            ManageResult(queryResult, strResponse, command, Properties.Resources.Success, "Failure");
-            // This runs a second error query after ManageResult has already run one on success.
-            bool success = CheckErrorInCommand(string.Empty, string.Empty, string.Empty, command);
+            // The error query runs once, and only when the write succeeded.
+            bool success = false;
+            if (IsQuerySuccess(queryResult))
+                success = CheckErrorInCommand("Failure", Properties.Resources.Success, string.Empty, command);
+            else
+                ManageResult(queryResult, strResponse, command, Properties.Resources.Success, "Failure");
 
             return success;
         }
@@ -1624,10 +1627,15 @@ namespace Pelrevan.CONEXLDS
         {
             string strResponse = string.Empty;
             int queryResult = WriteCommand(m_controllerAddress.ToString() + command + "?", ref strResponse);
-            // The response is parsed before the query result is checked, so a failed or empty
-            // response throws FormatException here.
-            double d = double.Parse(strResponse, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            strCurrentValue = d.ToString("F4", System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+            // The response is parsed only after a successful query, past the command prefix.
+            strCurrentValue = string.Empty;
+            if (IsQuerySuccess(queryResult) && !string.IsNullOrEmpty(strResponse))
+            {
+                int iPosInResponse = strResponse.IndexOf(command);
+                string strValue = (iPosInResponse >= 0) ? strResponse.Substring(iPosInResponse + command.Length) : strResponse;
+                double d = double.Parse(strValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                strCurrentValue = d.ToString("F4", System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+            }
             ManageResult(queryResult, strResponse, command, Properties.Resources.Success, "Failure");
 
             return IsQuerySuccess(queryResult);
@@ -1799,7 +1807,9 @@ namespace Pelrevan.CONEXLDS
                             isConnectSuccessful = true;
                             this.m_controllerVersion = strVersion;
                             m_formInterface.InsertTextInStatusListBox(m_controllerVersion);
+                            m_CommunicationIsStopped = false;
                             GetFactoryCalibrationInformation();
+                            isConnectSuccessful = !m_CommunicationIsStopped;
                         }
                         else
                         {
@@ -1815,9 +1825,8 @@ namespace Pelrevan.CONEXLDS
                     }
                 }
             }
-            // While connecting, m_CommunicationIsStopped stays true, so
-            // GetFactoryCalibrationInformation only builds its placeholder string and does not
-            // query the controller.
+            // The stopped flag is cleared just before GetFactoryCalibrationInformation, so the
+            // factory data is queried from the controller.
             m_CommunicationIsStopped = !isConnectSuccessful;
             this.UpdateConnectionStatus();
             this.UpdateControllerStatus();

@@ -796,8 +796,8 @@ namespace Pelrevan.CONEXLDS
             string error = string.Empty;
             string strRet = string.Empty;
 
-            string strComOX = string.Format("{0}OX{1}", m_controllerAddress, OffsetX);
-            string strComOY = string.Format("{0}OY{1}", m_controllerAddress, OffsetY);
+            string strComOX = string.Format(CultureInfo.InvariantCulture, "{0}OX{1}", m_controllerAddress, OffsetX);
+            string strComOY = string.Format(CultureInfo.InvariantCulture, "{0}OY{1}", m_controllerAddress, OffsetY);
             if (m_CommunicationIsStopped == false)
             {
                 int queryResult = m_ConexInterface.WriteToInstrument(strComOX, ref strRet, 0);
@@ -818,7 +818,7 @@ namespace Pelrevan.CONEXLDS
             string error = string.Empty;
             string strRet = string.Empty;
 
-            string strComOff = string.Format("{0}OF{1},{2},{3},{4}", m_controllerAddress, Offset1, Offset2, Offset3, Offset4);
+            string strComOff = string.Format(CultureInfo.InvariantCulture, "{0}OF{1},{2},{3},{4}", m_controllerAddress, Offset1, Offset2, Offset3, Offset4);
             if (m_CommunicationIsStopped == false)
             {
                 int queryResult = m_ConexInterface.WriteToInstrument(strComOff, ref strRet, 0);
@@ -1424,10 +1424,12 @@ namespace Pelrevan.CONEXLDS
             queryBuild.AppendFormat(CultureInfo.InvariantCulture.NumberFormat, "{0}{1}{2}", m_controllerAddress.ToString(), command, newValue);
             string strRet = string.Empty;
             int queryResult = WriteCommand(queryBuild.ToString(), ref strRet);
+            // TE is queried once for a controller error, and only when the write succeeded; the
+            // result is true only when none is reported.
+            if (IsQuerySuccess(queryResult))
+                return CheckErrorInCommand("Failure", Resources.Success, string.Empty, command);
             ManageResult(queryResult, strRet, command, Resources.Success, "Failure");
-            // TE is queried for a controller error, and the result is true only when none is
-            // reported.
-            return CheckErrorInCommand(string.Empty, string.Empty, string.Empty, command);
+            return false;
         }
 
         public bool GetParam(string command, out string strCurrentValue)
@@ -1435,10 +1437,16 @@ namespace Pelrevan.CONEXLDS
             string error = string.Empty;
 
             int queryResult = WriteCommand(m_controllerAddress.ToString() + command + "?", ref error);
-            // The whole reply is parsed as an invariant number and shown with four decimals in the
-            // current culture, e.g. 0.123456 becomes "0.1235".
-            double value = double.Parse(error, NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat);
-            strCurrentValue = value.ToString("F4", CultureInfo.CurrentCulture.NumberFormat);  // Result with 4 digits
+            // After a successful query, the reply past the command is parsed as an invariant number
+            // and shown with four decimals in the current culture, e.g. "1XX0.123456" becomes
+            // "0.1235".
+            strCurrentValue = string.Empty;
+            if (IsQuerySuccess(queryResult) && !string.IsNullOrEmpty(error))
+            {
+                int position = error.IndexOf(command);
+                double value = double.Parse((position >= 0) ? error.Substring(position + command.Length) : error, NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat);
+                strCurrentValue = value.ToString("F4", CultureInfo.CurrentCulture.NumberFormat);  // Result with 4 digits
+            }
             ManageResult(queryResult, error, command, Resources.Success, "Failure");
             return IsQuerySuccess(queryResult);
         }
