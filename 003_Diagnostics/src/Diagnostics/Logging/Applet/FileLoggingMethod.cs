@@ -269,13 +269,13 @@ namespace Diagnostics.Logging.Applet
 				// Get the base file path
 				string filepath = _logDevice.FileName;
 				// Splits the current file name into directory, base name and extension, such as
-				// dir\appLog and .log. The extension starts at the first dot in the name.
+				// dir\appLog and .log. The extension starts at the last dot in the name.
 				int position = filepath.LastIndexOf('\\');
 				if (position<0)
 					position = filepath.LastIndexOf('/');
 				string dir_name = filepath.Substring(0,position);
 				string file_name = filepath.Substring(position+1);
-				position = file_name.IndexOf('.');
+				position = file_name.LastIndexOf('.');
 				string file_ext = file_name.Substring(position);
 				file_name = file_name.Substring(0,position);
 
