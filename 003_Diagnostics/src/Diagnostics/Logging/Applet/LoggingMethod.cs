@@ -57,7 +57,7 @@ namespace Diagnostics.Logging.Applet
 			// Please retain Source field as "this" to allow application to
 			// distinguish between native log messages and these framework
 			// log messages
-			WriteLogEntry(new LogEntry(log,
+			WriteOrQueue(new LogEntry(log,
 				Thread.CurrentThread.Name,
 				this.GetType().ToString(),
 				3,
@@ -67,7 +67,7 @@ namespace Diagnostics.Logging.Applet
 				instanceName + ", Instance version = " + instanceVersion
 				));
 			// Notify the device of the initial logging level
-			WriteLogEntry(new LogEntry(log,
+			WriteOrQueue(new LogEntry(log,
 				Thread.CurrentThread.Name,
 				this.GetType().ToString(),
 				3,
@@ -105,12 +105,25 @@ namespace Diagnostics.Logging.Applet
 		/// </summary>
 		protected virtual void NotifyLogClosed(Log log)
 		{
-			WriteLogEntry(new LogEntry(log,
+			WriteOrQueue(new LogEntry(log,
 				Thread.CurrentThread.Name,
 				this.GetType().ToString(),
 				3,
 				DateTime.Now,
 				"Log " + log.Name + " closed"));
+		}
+
+		/// <summary>
+		/// Hands the entry to the writer thread when one is running, otherwise writes it directly.
+		/// </summary>
+		private void WriteOrQueue(LogEntry entry)
+		{
+			LogWriter writer = m_LogWriter;
+			if (writer != null)
+				writer.LogString(entry.Log, entry.LogDate, entry.ThreadName, entry.Source,
+					entry.LogLevel, entry.LogString);
+			else
+				WriteLogEntry(entry);
 		}
 
 		static protected String m_TimeFormat = "HH:mm:ss.fff";
@@ -375,7 +388,7 @@ namespace Diagnostics.Logging.Applet
 									// Checking the flag again under the lock stops the thread from
 									// waiting after Cancel has already pulsed, which would block
 									// forever.
-									if (!m_Cancelled)
+									if (!m_Cancelled && m_Queue.Count == 0)
 										Monitor.Wait(m_Queue.SyncRoot);
 								}
 							}
