@@ -44,7 +44,7 @@ namespace Diagnostics.Logging.Applet
 		{
 			get
 			{
-				return true;
+				return false;
 			}
 		}
 	}
