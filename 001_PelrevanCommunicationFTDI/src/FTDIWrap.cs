@@ -145,7 +145,9 @@ namespace Pelrevan.Communication.FTDI
 
                 // This takes the text between the first '(' and the first ')', so "Cable (FT12AB)"
                 // yields "FT12AB", the form GetDevices builds. A key without both parentheses
-                // makes Substring throw.
+                // is refused.
+                if (iDeviceIndexB < 0 || iDeviceIndexE < iDeviceIndexB)
+                    return -1;
                 m_strUSBSerialNumber = instrumentKey.Substring(iDeviceIndexB + 1, iDeviceIndexE - iDeviceIndexB - 1);
 
                 FTDI.FT_STATUS ftStatus = m_FTDI.OpenBySerialNumber(m_strUSBSerialNumber);
@@ -191,6 +193,7 @@ namespace Pelrevan.Communication.FTDI
         /// <returns>if status is success return 0 otherwise return negative number corresponding to error code.</returns>
         public int Query(string cmd, ref StringBuilder sbBuffer)
         {
+            bool semTaken = false;
             try
             {
                 //set default to ERR_PORT_NOT_OPENED 
@@ -206,6 +209,7 @@ namespace Pelrevan.Communication.FTDI
                         // Every path below that returns must release it first.
                         m_semFTDI.WaitOne();
                     }
+                    semTaken = true;
 
                     // The terminator is appended here, and cmd.Length then serves as the byte
                     // count for Write.
@@ -320,14 +324,20 @@ namespace Pelrevan.Communication.FTDI
             }
             catch (TimeoutException tex)
             {
+                if (semTaken && null != m_semFTDI)
+                    m_semFTDI.Release();
                 return ERR_TIMEOUT;
             }
             catch (InvalidOperationException invex)
             {
+                if (semTaken && null != m_semFTDI)
+                    m_semFTDI.Release();
                 return ERR_PORT_NOT_OPENED;
             }
             catch (ArgumentNullException anex)
             {
+                if (semTaken && null != m_semFTDI)
+                    m_semFTDI.Release();
                 return ERR_ARGUMENT_NULL;
             }
         }

@@ -106,8 +106,7 @@ namespace Pelrevan.Communication.FTDI
                     for (uint i = 0; i < ftdiDeviceCount; i++)
                     {
                         // Devices with an empty description get a placeholder text with no
-                        // parentheses. Passing that text to Open makes IndexOf return -1 for both
-                        // brackets, so Substring throws.
+                        // parentheses, which Open refuses.
                         if (!String.IsNullOrEmpty(ftdiDeviceList[i].Description))
                         {
                             //Return Product Description and Serial Number for each device
@@ -145,6 +144,8 @@ namespace Pelrevan.Communication.FTDI
                 m_strUSBDeviceKey = instrumentKey;
                 startIndex = instrumentKey.IndexOf('(');
                 stopIndex = instrumentKey.IndexOf(')');
+                if (startIndex < 0 || stopIndex < startIndex)
+                    return -1;
                 m_strUSBSerialNumber = instrumentKey.Substring(startIndex + 1, stopIndex - startIndex - 1);
                 //Open instrument by serial number
                 retStatus = m_FTDI.OpenBySerialNumber(m_strUSBSerialNumber);
@@ -188,6 +189,7 @@ namespace Pelrevan.Communication.FTDI
         /// </summary>
         public int Query(String cmd, ref StringBuilder sbBuffer)
         {
+            bool semTaken = false;
             try
             {
                 int iRetCode = ERR_PORT_NOT_OPENED;
@@ -197,6 +199,7 @@ namespace Pelrevan.Communication.FTDI
                 {
                     if (m_semFTDI != null)
                         m_semFTDI.WaitOne();
+                    semTaken = true;
 
                     // add termination character to command string
                     cmd = cmd + m_TermChar;
@@ -289,14 +292,20 @@ namespace Pelrevan.Communication.FTDI
             }
             catch (TimeoutException)
             {
+                if (semTaken && m_semFTDI != null)
+                    m_semFTDI.Release();
                 return ERR_TIMEOUT;
             }
             catch (InvalidOperationException)
             {
+                if (semTaken && m_semFTDI != null)
+                    m_semFTDI.Release();
                 return ERR_PORT_NOT_OPENED;
             }
             catch (ArgumentNullException)
             {
+                if (semTaken && m_semFTDI != null)
+                    m_semFTDI.Release();
                 return ERR_ARGUMENT_NULL;
             }
         }
