@@ -120,7 +120,9 @@ namespace Pelrevan.Communication.VCP
 
         foreach (ManagementObject currentObject in moc)
 	      {
-          // A device without DeviceID or Name would throw on ToString and end the whole scan.
+          // A device without DeviceID or Name is skipped.
+          if (currentObject["DeviceID"] == null || currentObject["Name"] == null)
+            continue;
           strDeviceId = currentObject["DeviceID"].ToString();
           strName = currentObject["Name"].ToString();
 
