@@ -224,9 +224,10 @@ namespace Pelrevan.Communication.VCP
         // The shared entry is dropped only when the last registered user leaves.
         // DecrementPortCounter never goes below 0.
         if (Global_COM.DecrementPortCounter(m_strSerialPortName) == 0)
+        {
           Global_COM.RemoveSerialPortInstance(m_strSerialPortName);
-
-        m_COMM.Close();
+          m_COMM.Close();
+        }
 
         if (m_semVCP != null)
           m_semVCP.Release();
@@ -258,7 +259,8 @@ namespace Pelrevan.Communication.VCP
         if ((m_COMM != null) && (m_COMM.IsOpen))
         {
           if (m_semVCP != null)
-            m_semVCP.WaitOne(TIMEOUT_W);
+            if (!m_semVCP.WaitOne(TIMEOUT_W))
+              return ERR_TIMEOUT;
 
           // NewLine is shared state on the shared port. It is reset before each write because
           // another method may have left the read terminator set.
@@ -310,7 +312,8 @@ namespace Pelrevan.Communication.VCP
         if ((m_COMM != null) && (m_COMM.IsOpen))
         {
           if (m_semVCP != null)
-            m_semVCP.WaitOne(TIMEOUT_R);
+            if (!m_semVCP.WaitOne(TIMEOUT_R))
+              return ERR_TIMEOUT;
 
           // ReadTimeout serves two purposes. It is the per-ReadLine limit inside SerialPort, and
           // the maximum quiet time allowed since the last non-empty line.
@@ -390,7 +393,8 @@ namespace Pelrevan.Communication.VCP
         if ((m_COMM != null) && (m_COMM.IsOpen))
         {
           if (m_semVCP != null)
-            m_semVCP.WaitOne(1000 * 7); // 7 second max wait
+            if (!m_semVCP.WaitOne(1000 * 7)) // 7 second max wait
+              return ERR_TIMEOUT;
 
           m_COMM.NewLine = m_strTerminatorIN;
           m_COMM.WriteLine (strCommand);
@@ -413,6 +417,7 @@ namespace Pelrevan.Communication.VCP
             strLine = m_COMM.ReadLine (); // Read a line
             if (strLine.Length > 0) // The device has sent some data
             {
+              bNullLine = false;
               sbResponse.AppendLine (strLine); // The output string builder
               QueryPerformanceCounter (out tStart);
             }
