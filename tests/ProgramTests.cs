@@ -110,6 +110,14 @@ namespace Tests
             Assert.Equal(m_fixture.Port, device.InstrumentKey);
             applet.Hide();
             device.StopApplet();
+
+            // A key saved with XPS checked and its address box empty is read at the next start.
+            File.WriteAllText(Path.Combine(ConfigFolder, "Pelrevan.CONEXLDS.Configuration.ini"),
+                "[Conex-LDS Applet]\r\nXPS_InstrumentKey=TCPIP::::5001::SOCKET:XPS\r\nLog=0\r\n");
+            System.Threading.Thread start = new System.Threading.Thread(() => launcher = new LaunchApplet()) { IsBackground = true };
+            start.Start();
+            Assert.True(start.Join(10000));
+            Assert.Equal("5001", Field<TextBox>(launcher, "m_textBox_XPS_IPPort").Text);
         }
 
         [Fact]

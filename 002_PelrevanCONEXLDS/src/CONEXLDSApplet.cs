@@ -376,7 +376,7 @@ namespace Pelrevan.CONEXLDS
                                     slipTCPIPKey[i1] = strInstrumentKey.Substring(ists, ipath);
                                 }
                             }
-                            else if (i2 > ists)
+                            else
                             {
                                 ipath = i2 - ists;
                                 slipTCPIPKey[i1] = strInstrumentKey.Substring(ists, ipath);

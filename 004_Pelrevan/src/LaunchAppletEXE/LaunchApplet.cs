@@ -369,7 +369,7 @@ namespace LaunchAppletEXE
                             if (length > 0)
                                 words[arrayIndex] = TCPIPKey.Substring(currentIndex, length);
                         }
-                        else if (nextIndex > currentIndex)
+                        else
                         {
                             length = nextIndex - currentIndex;
                             words[arrayIndex] = TCPIPKey.Substring(currentIndex, length);
