@@ -44,18 +44,20 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
         {
             // The flag is checked once per cycle, so after Stop up to two more events can fire
             // before the thread ends.
-            while (m_Blink == true)
+            while (m_Blink == true && Thread.CurrentThread == m_threadTrackingPosition)
             {
                 // blink
-                if (Blinked != null)
-                    Blinked();
+                VoidHandler blinked = Blinked;
+                if (blinked != null)
+                    blinked();
                 
                 // Two toggles per interval: with 500 ms the lamp flips every 250 ms, a full on-off
                 // cycle per interval.
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
                 
-                if (Blinked != null)
-                    Blinked();
+                blinked = Blinked;
+                if (blinked != null && Thread.CurrentThread == m_threadTrackingPosition)
+                    blinked();
 
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
             }
