@@ -131,7 +131,7 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
 		/// <summary>
 		/// Blink interval in milliseconds
 		/// </summary>
-		[DefaultValue(typeof (TimeSpan), "00:00:00.1000000")]
+		[DefaultValue(typeof (TimeSpan), "00:00:00.5000000")]
 		public TimeSpan BlinkInterval
 		{
 			// Stored as whole milliseconds, so the setter truncates: 150.7 ms becomes 150 ms.
@@ -188,10 +188,16 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
 		}
 
 		/// <summary>
-		/// Runs on the Blink worker thread, not the UI thread.
+		/// Raised on the Blink worker thread; the toggle is run on the UI thread.
 		/// </summary>
 		private void blink_Blinked()
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MethodInvoker(blink_Blinked));
+				return;
+			}
+
 			on = !on;
 			Invalidate();
 		}
