@@ -180,9 +180,11 @@ namespace Tests
             Slide slide = new Slide { Range = Range.Parse("-10; 10") };
             slide.Value = 5;
             Assert.Equal(7500, Field<TrackBar>(slide, "trackBar1").Value);
-            SlideVertical vertical = new SlideVertical { Range = new Range(0, 200) };
-            vertical.Value = 50;
-            Assert.Equal(2500, Field<TrackBar>(vertical, "trackBar1").Value);
+            // The vertical slide is on a log scale: 10 lies halfway between 1 and 100.
+            SlideVertical vertical = new SlideVertical { Range = new Range(1, 100) };
+            vertical.Value = 10;
+            Assert.Equal(5000, Field<TrackBar>(vertical, "trackBar1").Value);
+            Assert.Equal(10, vertical.Value);
         }
 
         [Fact]

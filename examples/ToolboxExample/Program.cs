@@ -171,7 +171,8 @@ class ToolboxForm : AppletTwoAxesForm
         m_axes.initializeInterface(m_y, true);
         IncrementalMotionGroupControl stepsY = new IncrementalMotionGroupControl { Location = new Point(5, 35), Device = m_y };
         m_slideY.SetBounds(5, 140, 90, 220);
-        m_slideY.Range = Range.Parse("-100;100");
+        // The vertical slide is on a log scale, so its range lies above zero.
+        m_slideY.Range = Range.Parse("1;100");
         tabPageMainY.Controls.AddRange(new Control[] { m_axes, stepsY, m_slideY, m_barX, m_velocity, m_apply });
 
         // Tracking: the joystick on both axes, and the memorized positions (right click).
@@ -212,7 +213,7 @@ class ToolboxForm : AppletTwoAxesForm
         double y = m_y.Report();
         // The slides take values within their range only.
         m_slideX.Value = Math.Max(-100, Math.Min(100, x));
-        m_slideY.Value = Math.Max(-100, Math.Min(100, y));
+        m_slideY.Value = Math.Max(1, Math.Min(100, y));
         m_barX.SetValueInLinarScale((int)x);
         labelStatusBar.Text = string.Format("X = {0:F4}  Y = {1:F4}", x, y);
     }

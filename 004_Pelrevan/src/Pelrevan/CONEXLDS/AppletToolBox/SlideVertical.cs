@@ -120,13 +120,17 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
                 // the value might not be correct due to a value clamp
 				try
 				{
-					// Same linear mapping as Slide. An out-of-span position is rejected and
+					// Same log mapping as ValueChanged. An out-of-span position is rejected and
 					// swallowed, leaving the thumb where it was while val and the label take the
 					// new value.
-					trackBar1.Value = (int) ((trackBar1.Maximum - trackBar1.Minimum) * (value - range.Minimum) / 
-						(range.Maximum -range.Minimum));
+					trackBar1.Value = trackBar1.Minimum + (int) ((trackBar1.Maximum - trackBar1.Minimum) * (Math.Log(value) - Math.Log(range.Minimum)) / 
+						(Math.Log(range.Maximum) - Math.Log(range.Minimum)));
 				}
 				catch (ArgumentOutOfRangeException) { }
+
+                // keep the exact value set, not the one rounded from the thumb position
+                val = value;
+                labelValue.Text = value.ToString("F4");
 			}
 		}
         #endregion
