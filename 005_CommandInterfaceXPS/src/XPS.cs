@@ -314,7 +314,7 @@ namespace CommandInterfaceXPS
 
                     // With too few fields the reply cannot be read by position, so the whole raw
                     // reply is passed back as the error text.
-                    if (str.Length >= ((nbItems * 4) + 1))
+                    if (str.Length >= (nbItems + 4))
                     {
                         // Field 0 is the controller status. A non-zero status is returned only as
                         // its number, and the remaining fields are not read.
@@ -373,14 +373,14 @@ namespace CommandInterfaceXPS
 
                                 for (int i = 0; i < nbItems; i++)
                                 {
-                                    if (Double.TryParse(str[(i * nbItems) + 4].Trim(), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out peakTmp[i]))
+                                    if (Double.TryParse(str[i + 4].Trim(), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out peakTmp[i]))
                                     {
                                         PositionerPeakLocation[i] = peakTmp[i];
                                     }
                                     else
                                     {
                                         errstring = strParam + "() has failed: An Error has occurred during "
-                                            + str[(i * nbItems) + 4].Trim() + " converstion to double type";
+                                            + str[i + 4].Trim() + " converstion to double type";
                                     }
                                 }
                             }
@@ -846,7 +846,7 @@ namespace CommandInterfaceXPS
 
                     // The minimum field count grows with nbItems, using the same rule as the
                     // axis-by-axis search.
-                    if (str.Length >= ((nbItems * 4) + 1))
+                    if (str.Length >= (nbItems + 4))
                     {
                         if (Int32.TryParse(str[0], out intRes))
                         {
@@ -898,14 +898,14 @@ namespace CommandInterfaceXPS
 
                                 for (int i = 0; i < nbItems; i++)
                                 {
-                                    if (Double.TryParse(str[(i * nbItems) + 4].Trim(), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out peakTmp[i]))
+                                    if (Double.TryParse(str[i + 4].Trim(), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out peakTmp[i]))
                                     {
                                         PositionerPeakLocation[i] = peakTmp[i];
                                     }
                                     else
                                     {
                                         errstring = strParam + "() has failed: An Error has occurred during "
-                                            + str[(i * nbItems) + 4].Trim() + " converstion to double type";
+                                            + str[i + 4].Trim() + " converstion to double type";
                                     }
                                 }
                             }
