@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 #endregion
 
@@ -170,16 +171,17 @@ namespace Pelrevan.XPS.AppletToolBox.Controls
 
         private void buttonIncrement1_Click(object sender, EventArgs e)
         {
-            if (Device != null)
-                Device.MoveRelative(Convert.ToDouble(textBoxIMotion1.Text));
+            double step;
+            if (Device != null && double.TryParse(textBoxIMotion1.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out step))
+                Device.MoveRelative(step);
         }
 
         private void buttonDecrement1_Click(object sender, EventArgs e)
         {
             // Decrement negates the typed step: 0.5 moves by -0.5, and -0.5 moves by +0.5.
-            double targetPosition = Convert.ToDouble(textBoxIMotion1.Text) * -1;
-            if (Device != null)
-                Device.MoveRelative(targetPosition);
+            double targetPosition;
+            if (Device != null && double.TryParse(textBoxIMotion1.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out targetPosition))
+                Device.MoveRelative(targetPosition * -1);
         }
 
         #endregion  

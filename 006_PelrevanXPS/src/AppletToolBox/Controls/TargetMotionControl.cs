@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 #endregion
 
@@ -125,9 +126,10 @@ namespace Pelrevan.XPS.AppletToolBox.Controls
 
         private void buttonGo_Click(object sender, EventArgs e)
         {
-            if (Device != null)
+            double target;
+            if (Device != null && double.TryParse(textBoxTarget.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out target))
             {
-                Device.MoveAbsolute(Convert.ToDouble(textBoxTarget.Text));
+                Device.MoveAbsolute(target);
                 if (CommandSent != null)
                     CommandSent(this, e);
             }
