@@ -61,19 +61,21 @@ namespace Pelrevan.XPS.AppletToolBox
 
         private void BlinkThread()
         {
-            while (m_Blink)
+            while (m_Blink && m_threadTrackingPosition == System.Threading.Thread.CurrentThread)
             {
 
-                if (Blinked != null)
+                var blinked = Blinked;
+                if (blinked != null)
                 {
-                    Blinked();
+                    blinked();
                 }
 
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
 
-                if (Blinked != null)
+                blinked = Blinked;
+                if (blinked != null && m_threadTrackingPosition == System.Threading.Thread.CurrentThread)
                 {
-                    Blinked();
+                    blinked();
                 }
 
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
