@@ -73,8 +73,8 @@ namespace Pelrevan.XPS.AppletToolBox
                     blinkMode = value;
                     if (blinkMode == LedBlinkMode.Blink)
                     {
-                        // Blinked is raised on the Blink background thread, so this handler and
-                        // the Invalidate it calls run off the UI thread.
+                        // Blinked is raised on the Blink background thread, so the handler passes
+                        // the toggle and the Invalidate it calls on to the UI thread.
                         blink.Blinked += new Pelrevan.XPS.AppletFormHandler.VoidHandler(blink_Blinked);
                         blink.Start();
                     }
@@ -145,6 +145,14 @@ namespace Pelrevan.XPS.AppletToolBox
 
         private void blink_Blinked()
         {
+            if (this.InvokeRequired)
+            {
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(blink_Blinked));
+                }
+                return;
+            }
             on = !on;
             this.Invalidate();
         }
