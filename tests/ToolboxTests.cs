@@ -138,6 +138,14 @@ namespace Tests
             Field<TextBox>(Field<TargetMotionControl>(cycle, "targetMotionControl1"), "textBoxTarget").Text = "1";
             Field<TextBox>(Field<TargetMotionControl>(cycle, "targetMotionControl2"), "textBoxTarget").Text = "-1";
             Assert.True(Field<Button>(cycle, "buttonCyclic").Enabled);
+            // A count of only the '-' the box lets through stops the run before any move.
+            Field<TextBox>(cycle, "textBoxLoop").Text = "-";
+            ProgramTests.Click(cycle, "buttonCyclic_Click");
+            Assert.True(ProgramTests.Pump(() => !Field<bool>(cycle, "m_startCycle") && Field<ListBox>(form, "listBoxStatus").Items.Count == 1));
+            Assert.Equal("Cyclic_Motion_Stop", Field<ListBox>(form, "listBoxStatus").Items[0].ToString());
+            Assert.Empty(axis.Snapshot());
+            Field<ListBox>(form, "listBoxStatus").Items.Clear();
+            Field<TextBox>(cycle, "textBoxLoop").Text = "2";
             ProgramTests.Click(cycle, "buttonCyclic_Click");
             Assert.True(ProgramTests.Pump(() => axis.Snapshot().Length == 5 && !Field<bool>(cycle, "m_startCycle")));
             Assert.Equal(new[] { "abs 1", "abs -1", "abs 1", "abs -1", "abs 1" }, axis.Snapshot());

@@ -1,6 +1,7 @@
 #region Using directives
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using Pelrevan.XPS.AppletFormInterface;
@@ -334,7 +335,7 @@ namespace Pelrevan.XPS.CommonApplet.AppletToolBox.Controls
             if (dwellTimeScaled > 1000)
                 dwellTimeScaled = 1000; // max time
 
-            Device.MoveAbsolute(Convert.ToDouble(targetPosition));
+            Device.MoveAbsolute(Convert.ToDouble(targetPosition, CultureInfo.InvariantCulture));
             
             do
             {
@@ -366,18 +367,39 @@ namespace Pelrevan.XPS.CommonApplet.AppletToolBox.Controls
             m_startCycle = true;
 
             // Get information regarding cycles
-            int cycle = Convert.ToInt32(textBoxLoop.Text.Trim());
+            string loopText = null, tempoText = null, target1 = null, target2 = null;
+            MethodInvoker readBoxes = delegate
+            {
+                loopText = textBoxLoop.Text.Trim();
+                tempoText = textBoxTempoTime.Text;
+                target1 = targetMotionControl1.Target.Trim();
+                target2 = targetMotionControl2.Target.Trim();
+            };
+            if (InvokeRequired)
+                Invoke(readBoxes);
+            else
+                readBoxes();
+            int cycle, userTempo;
+            double target;
+            if (!Int32.TryParse(loopText, out cycle) || !Int32.TryParse(tempoText, out userTempo) ||
+                !Double.TryParse(target1, NumberStyles.Float, CultureInfo.InvariantCulture, out target) ||
+                !Double.TryParse(target2, NumberStyles.Float, CultureInfo.InvariantCulture, out target))
+            {
+                m_formInterface.UpdateStatusListbox(m_formInterface.GetString("Cyclic_Motion_Stop"));
+                m_startCycle = false;
+                return;
+            }
             // Dwell is the larger of the polling interval and the typed value. With polling 200, a
             // typed 50 gives 200 ms and a typed 500 gives 500 ms.
             int tempoTime = 0; 
             tempoTime = Device.PollingInterval;
-            if (tempoTime < Convert.ToInt32(textBoxTempoTime.Text)) // add user tempo time(dwell)
-                tempoTime = Convert.ToInt32(textBoxTempoTime.Text); 
+            if (tempoTime < userTempo) // add user tempo time(dwell)
+                tempoTime = userTempo; 
 
             // Clears the progress display before the initial move.
             UpdateCurrentLoopTextbox(String.Empty);
             // If the initial move fails, only a stop message is reported and no cycle runs.
-            if (cyclicCommand(targetMotionControl1.Target.Trim()))
+            if (cyclicCommand(target1))
             {
                 for (int loopNumber = 1; loopNumber <= cycle; loopNumber++)
                 {
@@ -389,7 +411,7 @@ namespace Pelrevan.XPS.CommonApplet.AppletToolBox.Controls
                         // Shows progress as "loop/total", e.g. "3/10".
                         UpdateCurrentLoopTextbox(display);
 
-                        if (cyclicCommand(targetMotionControl2.Target.Trim()))
+                        if (cyclicCommand(target2))
                         {
                             // Wait between moves
                             Thread.Sleep(tempoTime);
@@ -397,7 +419,7 @@ namespace Pelrevan.XPS.CommonApplet.AppletToolBox.Controls
                             // 2 does not return to target 1.
                             if (m_startCycle)
                             {
-                                if (cyclicCommand(targetMotionControl1.Target.Trim()))
+                                if (cyclicCommand(target1))
                                 {
                                     // Wait between moves
                                     Thread.Sleep(tempoTime);
