@@ -11,16 +11,24 @@ namespace CommandInterfaceXPS
     /// </summary>
     public partial class XPS
     {
+        /// <summary>
+        /// Supplies the Error_001, Error_005 and Error_007 message texts used by the command
+        /// methods.
+        /// </summary>
         private ResourceManager m_resManager;
         private string m_strLibraryVersion = "XPS-Unified CommandInterface .Net library version 2.3.0";
         private string m_logSource = "CommandInterface";
         private string m_getResourceCmdStr = string.Empty; // Initialised in ctor()
         private string m_getResourceResponseStr = string.Empty; // Initialised in ctor()
         /// <summary>
+        /// The numeric format string applied to every double sent to the device.
         /// Every double argument is formatted with this, so values are rounded to 6 decimals before
         /// they reach the controller. For example, 0.0000004 is sent as "0.000000".
         /// </summary>
         private string m_strPrecision = "F6"; // 6 digits after coma is enough
+        /// <summary>
+        /// Null means not connected; every command checks for this first and returns -1.
+        /// </summary>
         private TCPIPSocket m_socket;
 
         public const int SUCCESS = 0;
