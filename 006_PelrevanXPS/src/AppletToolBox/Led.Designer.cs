@@ -54,14 +54,14 @@ namespace Pelrevan.XPS.AppletToolBox
         private bool m_Blink;
         public int BlinkInterval = 500;
 
-        private System.Threading.Thread m_threadTrackingPosition;
+        private System.Threading.Thread m_blinkThread;
 
         // Declare an event
         public event Pelrevan.XPS.AppletFormHandler.VoidHandler Blinked;
 
         private void BlinkThread()
         {
-            while (m_Blink && m_threadTrackingPosition == System.Threading.Thread.CurrentThread)
+            while (m_Blink && m_blinkThread == System.Threading.Thread.CurrentThread)
             {
 
                 var blinked = Blinked;
@@ -73,7 +73,7 @@ namespace Pelrevan.XPS.AppletToolBox
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
 
                 blinked = Blinked;
-                if (blinked != null && m_threadTrackingPosition == System.Threading.Thread.CurrentThread)
+                if (blinked != null && m_blinkThread == System.Threading.Thread.CurrentThread)
                 {
                     blinked();
                 }
@@ -87,9 +87,9 @@ namespace Pelrevan.XPS.AppletToolBox
             if (!m_Blink)
             {
                 m_Blink = true;
-                m_threadTrackingPosition = new System.Threading.Thread(new System.Threading.ThreadStart(BlinkThread));
-                m_threadTrackingPosition.IsBackground = true;
-                m_threadTrackingPosition.Start();
+                m_blinkThread = new System.Threading.Thread(new System.Threading.ThreadStart(BlinkThread));
+                m_blinkThread.IsBackground = true;
+                m_blinkThread.Start();
 
             }
         }

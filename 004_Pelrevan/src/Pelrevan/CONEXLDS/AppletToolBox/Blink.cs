@@ -25,7 +25,7 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
         /// <summary>
         /// Thread raising the blink events
         /// </summary>
-        private Thread m_threadTrackingPosition = null;
+        private Thread m_blinkThread = null;
 
         #endregion
 
@@ -44,7 +44,7 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
         {
             // The flag is checked once per cycle, so after Stop up to two more events can fire
             // before the thread ends.
-            while (m_Blink == true && Thread.CurrentThread == m_threadTrackingPosition)
+            while (m_Blink == true && Thread.CurrentThread == m_blinkThread)
             {
                 // blink
                 VoidHandler blinked = Blinked;
@@ -56,7 +56,7 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
                 
                 blinked = Blinked;
-                if (blinked != null && Thread.CurrentThread == m_threadTrackingPosition)
+                if (blinked != null && Thread.CurrentThread == m_blinkThread)
                     blinked();
 
                 System.Threading.Thread.Sleep(BlinkInterval / 2);
@@ -74,13 +74,13 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
                 m_Blink = true;
 
                 // Instantiate the thread object
-                m_threadTrackingPosition = new Thread(new ThreadStart(BlinkThread));
+                m_blinkThread = new Thread(new ThreadStart(BlinkThread));
 
                 // Run in the background.
-                m_threadTrackingPosition.IsBackground = true;
+                m_blinkThread.IsBackground = true;
 
                 // Start the blink thread.
-                m_threadTrackingPosition.Start();
+                m_blinkThread.Start();
             }
         }
 
