@@ -30,7 +30,7 @@ namespace Tests
         internal static void CopyDefaultConfiguration()
         {
             Directory.CreateDirectory(ConfigFolder);
-            File.Copy(Path.Combine(StandIns.Dir, "../../../../004_Pelrevan/Config/Pelrevan.CONEXLDS.Configuration.xml"), DefaultConfiguration, true);
+            File.Copy(Path.Combine(StandIns.Dir, "../../../../Pelrevan/Config/Pelrevan.CONEXLDS.Configuration.xml"), DefaultConfiguration, true);
         }
 
         internal static T Field<T>(object owner, string name)
