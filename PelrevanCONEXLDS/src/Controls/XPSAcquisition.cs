@@ -207,33 +207,27 @@ namespace Pelrevan.CONEXLDS.Controls
                         break;
                         #endregion
                 }
+            }
 
-                // This flag is set on every path through the switch, including failed configure or
-                // start calls and an unknown trigger mode. After this point StopAcquisitionXPS has
-                // no effect.
-                bAquisitionCompleted = true;
+            // This flag is set on every path, including a failed reset, failed configure or start
+            // calls and an unknown trigger mode. After this point StopAcquisitionXPS has no
+            // effect.
+            bAquisitionCompleted = true;
 
-                // errorCode holds only the last device call that ran. A failed configure or
-                // stop-and-save reports failure. A start call that returns -1 also reports failure.
-                if (errorCode == (int)ErrorCode.SUCCESS)
-                {
-                    message = "\n" + Resources.AcquisitionXpsDone;
-                }
-                else
-                {
-                    message = "\n" + Resources.AcquisitionXpsFailed;
-                }
-                myFormControl.Invoke(myFormControl.myDelegateAdd, message);
-
-                // Button name is Run (again !)
-                myFormControl.Invoke(myFormControl.myDelegateButtonSet, "Run");
+            // errorCode holds only the last device call that ran. A failed reset, configure or
+            // stop-and-save reports failure. A start call that returns -1 also reports failure.
+            if (errorCode == (int)ErrorCode.SUCCESS)
+            {
+                message = "\n" + Resources.AcquisitionXpsDone;
             }
             else
             {
-                bAquisitionCompleted = true;
-                myFormControl.Invoke(myFormControl.myDelegateAdd, "\n" + Resources.AcquisitionXpsFailed);
-                myFormControl.Invoke(myFormControl.myDelegateButtonSet, "Run");
+                message = "\n" + Resources.AcquisitionXpsFailed;
             }
+            myFormControl.Invoke(myFormControl.myDelegateAdd, message);
+
+            // Button name is Run (again !)
+            myFormControl.Invoke(myFormControl.myDelegateButtonSet, "Run");
         }
 
         /// <summary>
