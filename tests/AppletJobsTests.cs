@@ -227,6 +227,21 @@ namespace Tests
             Assert.Equal(Text("CalibrationError"), m_result.Text);
         }
 
+        [Fact]
+        public void NextCalibrationDateIsColouredByHowSoonItIsDue()
+        {
+            Pelrevan.CONEXLDS.Controls.CalibrationControl calibration = new Pelrevan.CONEXLDS.Controls.CalibrationControl();
+            TextBox next = ProgramTests.Field<TextBox>(calibration, "NextRecommendedCalibrationDate");
+            Func<DateTime, System.Drawing.Color> colour = date =>
+            {
+                calibration.NextDate = date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                return next.ForeColor;
+            };
+            Assert.Equal(System.Drawing.Color.Green, colour(DateTime.Today.AddYears(1)));
+            Assert.Equal(System.Drawing.Color.Orange, colour(DateTime.Today));
+            Assert.Equal(System.Drawing.Color.Red, colour(DateTime.Today.AddYears(-1)));
+        }
+
         private Label m_result;
         private TextBox m_errorX;
 

@@ -37,7 +37,9 @@ namespace Tests
         public void MoveRelative(double step) { lock (Calls) Calls.Add("rel " + step); Position += step; }
         public void MoveJogging(double jog) { lock (Calls) Calls.Add("jog " + jog); }
         public void StopMotion() { lock (Calls) Calls.Add("stop"); }
-        public string ExecuteGetErrorCommand() { return string.Empty; }
+        /// <summary>Reset, it holds the joystick's worker in its error query until set.</summary>
+        public readonly ManualResetEvent Held = new ManualResetEvent(true);
+        public string ExecuteGetErrorCommand() { Held.WaitOne(); return string.Empty; }
         public bool CheckErrorInCommand(string errMsg, string successMsg, string statusMsg, string command) { return true; }
         public int checkState() { return 1; }
 
@@ -71,17 +73,38 @@ namespace Tests
         public void JoystickJogReachesBothAxesAndStopsBoth()
         {
             RecordingAxis x = new RecordingAxis(), y = new RecordingAxis();
-            JoystickControl joystick = Joystick(x, y);
-            double[] jog = Field<double[]>(joystick, "m_currentJogValue");
-            jog[JoystickControl.X] = 40;
-            jog[JoystickControl.Y] = -20;
-            joystick.StartJoystickMode();
-            Assert.True(ProgramTests.Pump(() => x.Snapshot().Contains("jog 40") && y.Snapshot().Contains("jog -20")));
-            // Releasing the button ends the mode, then stops the jog.
+            using (Form form = new Form())
+            {
+                JoystickControl joystick = Joystick(x, y);
+                form.Controls.Add(joystick);
+                form.Show();
+                double[] jog = Field<double[]>(joystick, "m_currentJogValue");
+                jog[JoystickControl.X] = 40;
+                jog[JoystickControl.Y] = -20;
+                joystick.StartJoystickMode();
+                Assert.True(ProgramTests.Pump(() => x.Snapshot().Contains("jog 40") && y.Snapshot().Contains("jog -20")));
+                Release(joystick);
+                Assert.Equal("stop", x.Snapshot().Last());
+                Assert.Equal("stop", y.Snapshot().Last());
+
+                // A tick held in the Y axis' error query while the button is released leaves the
+                // cleared label as it is.
+                y.Held.Reset();
+                joystick.StartJoystickMode();
+                Assert.True(ProgramTests.Pump(() => y.Snapshot().Last() == "jog 0"));
+                Release(joystick);
+                y.Held.Set();
+                DateTime end = DateTime.Now.AddMilliseconds(500);
+                ProgramTests.Pump(() => DateTime.Now > end);
+                Assert.Equal(string.Empty, Field<Label>(joystick, "labelMessage").Text);
+            }
+        }
+
+        /// <summary>Releasing the button ends the mode, then stops the jog, as MoveModeStop does.</summary>
+        private static void Release(JoystickControl joystick)
+        {
             typeof(JoystickControl).GetField("m_isJoystickPositionMode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(joystick, false);
             joystick.StopJoystickMode();
-            Assert.Equal("stop", x.Snapshot().Last());
-            Assert.Equal("stop", y.Snapshot().Last());
         }
 
         [Fact]
@@ -193,6 +216,10 @@ namespace Tests
             vertical.Value = 10;
             Assert.Equal(5000, Field<TrackBar>(vertical, "trackBar1").Value);
             Assert.Equal(10, vertical.Value);
+            // Moved on its default range, the thumb gives a value within it.
+            vertical = new SlideVertical { CursorEnabled = true };
+            Field<TrackBar>(vertical, "trackBar1").Value = 5000;
+            Assert.Equal(Math.Sqrt(10), vertical.Value, 4);
         }
 
         [Fact]
@@ -214,6 +241,11 @@ namespace Tests
             box.initializeInterface(new RecordingAxis(), true);
             Assert.Equal(new[] { "1: Stage1 Group1", "2: Stage2 Group2", "3: Not an axis" }, box.Items.Cast<object>().Select(o => o.ToString()));
             Assert.Equal(1, selected);
+            // A handler on the standard event sees the new axis too.
+            int seen = 0;
+            box.SelectedIndexChanged += (sender, e) => seen = box.SelectedAxis;
+            box.SelectedIndex = 1;
+            Assert.Equal(2, seen);
         }
 
         [Fact]

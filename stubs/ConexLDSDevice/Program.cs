@@ -65,8 +65,9 @@ namespace ConexLDSDevice
                 case "VE":
                     return echo + " CONEX-LDS stand-in 1.0.0";
                 case "CD":
-                    // Factory data: the values the device started with, whatever was set since.
-                    return echo + "LDS00001;01/01/26;01/01/27;" + Defaults["PX"] + ";" + Defaults["PY"] + ";" + Defaults["OF"].Replace(',', ';')
+                    // Factory data: the values the device started with, whatever was set since; dates are
+                    // month/day/year, as the Calibration tab reads them.
+                    return echo + "LDS00001;01/01/2026;01/01/2027;" + Defaults["PX"] + ";" + Defaults["PY"] + ";" + Defaults["OF"].Replace(',', ';')
                         + ";" + Defaults["OX"] + ";" + Defaults["OY"] + ";" + Defaults["RG"];
                 case "XX":
                     return echo + Stored["OF"];

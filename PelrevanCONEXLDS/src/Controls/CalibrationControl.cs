@@ -86,7 +86,7 @@ namespace Pelrevan.CONEXLDS.Controls
         }
         public string NextDate
         {
-            set { NextRecommendedCalibrationDate.Text = value.ToString(); }
+            set { NextRecommendedCalibrationDate.Text = value.ToString(); CheckRecalibrationDate(); }
         }
 
         /// <summary>
@@ -290,8 +290,8 @@ namespace Pelrevan.CONEXLDS.Controls
 
         /// <summary>
         /// Colours the next-date box by comparing its month and year with today. A later year, or a
-        /// later month in the current year, gives red. The current or previous month gives orange,
-        /// and anything earlier gives green.
+        /// later month in the current year, gives green. The current or previous month gives
+        /// orange, and anything earlier (overdue) gives red.
         /// </summary>
         private void CheckRecalibrationDate()
         {
@@ -304,13 +304,13 @@ namespace Pelrevan.CONEXLDS.Controls
 
             if( year > System.DateTime.Today.Year )
             {
-                NextRecommendedCalibrationDate.ForeColor = Color.Red;
+                NextRecommendedCalibrationDate.ForeColor = Color.Green;
             }
             else if( year == System.DateTime.Today.Year )
             {
                 if( month > System.DateTime.Today.Month )
                 {
-                    NextRecommendedCalibrationDate.ForeColor = Color.Red;
+                    NextRecommendedCalibrationDate.ForeColor = Color.Green;
                 }
                 else
                 {
@@ -320,13 +320,13 @@ namespace Pelrevan.CONEXLDS.Controls
                     }
                     else
                     {
-                        NextRecommendedCalibrationDate.ForeColor = Color.Green;
+                        NextRecommendedCalibrationDate.ForeColor = Color.Red;
                     }
                 }
             }
             else
             {
-                NextRecommendedCalibrationDate.ForeColor = Color.Green;
+                NextRecommendedCalibrationDate.ForeColor = Color.Red;
             }
         }
 

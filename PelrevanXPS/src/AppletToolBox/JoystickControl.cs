@@ -1031,6 +1031,9 @@ namespace Pelrevan.XPS.AppletToolBox
 
         public void StartJoystickMode()
         {
+            // The mode flag is raised here, before the thread starts, so a release that comes
+            // before the thread runs still ends the mode.
+            m_isJoystickPositionMode = true;
             //set up a thread
             m_threadJoystickPosition = new Thread(new ParameterizedThreadStart(Joystick));
             m_threadJoystickPosition.Priority = ThreadPriority.AboveNormal;
@@ -1055,10 +1058,6 @@ namespace Pelrevan.XPS.AppletToolBox
 
         private void Joystick(object obj)
         {
-            // The mode flag is raised here, on the worker thread, so mouse moves are ignored until
-            // the thread has started.
-            m_isJoystickPositionMode = true;
-
             //start a infinite moving
             while (m_isJoystickPositionMode)
             {
@@ -1072,13 +1071,22 @@ namespace Pelrevan.XPS.AppletToolBox
                         m_Device[axis].ExecuteGetErrorCommand();
                     }
                 }
-                //motor speed Text set
-                labelMessage.Text = "(" + m_currentJogValue[X].ToString(m_strPrecisionFormat) + ", " + m_currentJogValue[Y].ToString(m_strPrecisionFormat) + ")";
-                // update rectangle according to new position on panel
-                if (m_isJoystickPositionMode)
+                // The label and the dot are updated on the UI thread, and only while jog mode is
+                // still on, so a stop that has cleared the label is not overwritten.
+                MethodInvoker showJog = delegate
                 {
-                    RefreshPanelPositionJoystick();
-                }
+                    if (m_isJoystickPositionMode)
+                    {
+                        //motor speed Text set
+                        labelMessage.Text = "(" + m_currentJogValue[X].ToString(m_strPrecisionFormat) + ", " + m_currentJogValue[Y].ToString(m_strPrecisionFormat) + ")";
+                        // update rectangle according to new position on panel
+                        RefreshPanelPositionJoystick();
+                    }
+                };
+                if (InvokeRequired)
+                    BeginInvoke(showJog);
+                else
+                    showJog();
                 // Skips the sleep once jog mode has been cleared, so the loop ends without waiting
                 // a further tick.
                 if (m_isJoystickPositionMode)

@@ -51,11 +51,11 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
 		#region Overrides
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
-			base.OnSelectedIndexChanged(e);
-
-			// The index is cached before the event is raised, so handlers reading SelectedAxis see
-			// the new axis.
+			// The index is cached before either event is raised, so handlers reading SelectedAxis
+			// see the new axis.
 			currentIndex = this.SelectedIndex;
+
+			base.OnSelectedIndexChanged(e);
 
 			if (m_selectedAxisChanged != null)
 				m_selectedAxisChanged(this, e);

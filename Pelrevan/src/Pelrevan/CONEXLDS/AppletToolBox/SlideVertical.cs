@@ -13,8 +13,8 @@ namespace Pelrevan.CONEXLDS.AppletToolBox
 	{
 		#region Private members
 
-		// track bar range
-		Range range = new Range(-10,10);
+		// track bar range, above zero for the log scale
+		Range range = new Range(1,10);
 
         // Painting control to allow cursor window color to be set
         bool painted = false;
